@@ -108,9 +108,9 @@ namespace Garvaren.Common.Plotting
             }
             else
             {
-                if (conditionalPlot.Action == ConditionalPlotAction.Cull)
+                if (conditionalPlot.Action == ConditionalPlotAction.DontDraw)
                 {
-                    // With Cull, both pens stay null, so nothing at all is drawn for this segment.
+                    // With DontDraw, both pens stay null, so nothing at all is drawn for this segment.
                     invalidSegmentColor = null;
                     invalidPointColor = null;
                 }

@@ -850,7 +850,7 @@ namespace Garvaren.MotorSizer
             }
 
             // Graph
-            Forms.PlotForm linearPlot = new Forms.PlotForm(this.sequenceData, true);
+            PlotForm linearPlot = new PlotForm(this.sequenceData, true);
             // The plot takes all space below the summary inside the frame, with padding on both
             // sides.
             linearPlot.PlotArea.Draw(g, Rectangle.Round(new RectangleF(PrintConstants.Padding, summaryHeight, x - PrintConstants.Padding*2, y - summaryHeight)));

@@ -31,7 +31,7 @@ namespace Garvaren.MotorSizer
         /// <summary>
         /// This is the current cooling being assessed
         /// </summary>
-        protected Cooling cooling = null;
+        protected Cooling cooling = Cooling.NoCooling;
         /// <summary>
         /// This is the kind of movement of the project (linear, rotary or ball screw).
         /// </summary>
@@ -166,7 +166,7 @@ namespace Garvaren.MotorSizer
 
         /// <summary>
         /// This allows us to get and set the current cooling values that
-        /// are being tested.  Null is a legal value.
+        /// are being tested.
         /// </summary>
         public Cooling Cooling
         {

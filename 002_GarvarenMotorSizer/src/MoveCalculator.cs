@@ -97,7 +97,7 @@ namespace Garvaren.MotorSizer
 		/// </summary>
 		private void okButton_Click(object sender, System.EventArgs e)
 		{
-			if (move.MovementType == MoveType.Linear)
+			if (move.MovementType == MovementType.Linear)
 			{
 				LinearMoveData linMove = move as LinearMoveData;
 
@@ -125,7 +125,7 @@ namespace Garvaren.MotorSizer
 			// the list to select.
 			accelerationTypeComboBox.DataSource = Enum.GetValues(typeof(AccelerationProfile));
 
-			if (move.MovementType == MoveType.Linear)
+			if (move.MovementType == MovementType.Linear)
 			{
 				LinearMoveData linMove = move as LinearMoveData;
 

@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using System.Xml;
 using Garvaren.Common;
 using Garvaren.MotorSizer.Properties;
-using GarteFen;
-using Garvaren.Common.Plotting.DotNet2;
 using Infragistics.Win.UltraWinTree;
 
 namespace Garvaren.MotorSizer

@@ -59,7 +59,7 @@ namespace Garvaren.MotorSizer
             return conversionFactorsCache[fi];
         }
 
-        public static NamesAttribute GetNamesAttribute(Enum unit)
+        public static NamesAttribute GetNamesAttribute(object unit)
         {
             //
             // NOTE: this is a total hack but I'm not sure any other method would perform at all
@@ -127,7 +127,7 @@ namespace Garvaren.MotorSizer
         {
             // If units is empty, the first declared enum value is returned.
             TUnitCategory returnValue = (TUnitCategory)Enum.GetValues(typeof(TUnitCategory)).GetValue(0);
-            double extremeMultiplerValue = (which == PlotWhichUnit.Largest ? double.MinValue : double.MaxValue);
+            double extremeMultiplerValue = (which == PlotWhichUnit.MaximumSelectedUnit ? double.MinValue : double.MaxValue);
             double currentMultiplier;
             foreach (TUnitCategory unit in units)
             {
@@ -135,7 +135,7 @@ namespace Garvaren.MotorSizer
 
                 // Replaces the current pick only when the multiplier is strictly beyond it, so on
                 // ties the earliest unit wins.
-                if (extremeMultiplerValue.CompareTo(currentMultiplier) * (which == PlotWhichUnit.Largest ? -1 : 1) > 0)
+                if (extremeMultiplerValue.CompareTo(currentMultiplier) * (which == PlotWhichUnit.MaximumSelectedUnit ? -1 : 1) > 0)
                 {
                     returnValue = unit;
                     extremeMultiplerValue = currentMultiplier;

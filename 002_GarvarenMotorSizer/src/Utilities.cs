@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using System;
 using System.IO;
 using Infragistics.Win;
-using Infragistics.Win.UltraWinDock;
-using Infragistics.Shared; // to get rid of ambiguity with InheritableBoolean
 using Infragistics.Win.UltraWinToolbars;
 using System.Diagnostics.CodeAnalysis;
 
