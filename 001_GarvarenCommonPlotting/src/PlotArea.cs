@@ -1792,7 +1792,15 @@ namespace Garvaren.Common.Plotting
 		    // DefaultCursor is used when it is not found.
 		    IntPtr hCursor = Marshal.GetHINSTANCE(modules[0]);
 
-		    IntPtr handle = LoadImage(hCursor, new IntPtr(id), IMAGE_CURSOR, 0, 0, 0);
+		    IntPtr handle = IntPtr.Zero;
+		    try
+		    {
+		        handle = LoadImage(hCursor, new IntPtr(id), IMAGE_CURSOR, 0, 0, 0);
+		    }
+		    catch (TypeLoadException)
+		    {
+		        // Mono has no user32 LoadImage; DefaultCursor is used then.
+		    }
 		    if (handle != IntPtr.Zero)
 		        return new Cursor(handle);
 		    return DefaultCursor;

@@ -1,0 +1,76 @@
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using Garvaren.Common.Plotting;
+using Xunit;
+
+namespace Garvaren.Tests
+{
+	/// <summary>
+	/// Tests of the plotting library's jobs for the program: plots added to a PlotArea with their
+	/// bounds and scaling, and the drawing of each ConditionalPlotAction.
+	/// </summary>
+	public class PlottingTests
+	{
+		/// <summary>
+		/// Builds one line of X/Y data the way PlotForm does.
+		/// </summary>
+		private static PlotData Data(double[] x, double[] y)
+		{
+			return new PlotData(x, y, "Time", "Accel.", "", "", new Unit("s", 1), new Unit("m/s", 1), Color.Navy, true, false, null, false, null, null);
+		}
+
+		[Fact]
+		public void PlotAreaBoundsCoverDataAndScalerMapsPoints()
+		{
+			using (PlotArea plotArea = new PlotArea())
+			{
+				PlotData first = Data(new double[] { 0, 1, 2 }, new double[] { 5, 20, 10 });
+				PlotData second = Data(new double[] { 0, 2, 4 }, new double[] { -3, 6, 1 });
+				plotArea.Add(first);
+				plotArea.Add(second);
+
+				Assert.Equal(2, plotArea.Count);
+				Assert.Same(second, plotArea[plotArea.Count - 1].PlotData);
+				// Both plots share the combined X range; each keeps its own Y range, widened to
+				// show the zero line.
+				PlotBounds view = plotArea[0].DefaultViewBounds;
+				Assert.Equal(new PlotBounds(0, 2, 0, 4, 0, 20), view);
+				Assert.Equal(new PlotBounds(0, 2, 0, 4, -3, 6), plotArea[1].DefaultViewBounds);
+
+				// X 1 of 0..4 is a quarter across 100 pixels; Y 10 of 0..20 is half way up from
+				// the bottom edge at 70.
+				PointScaler scaler = new PointScaler(new Rectangle(10, 20, 100, 50), view, false);
+				PointF pixel = scaler.PlotPointToPointF(new PlotPoint(1, 1, 10, null));
+				Assert.Equal(new PointF(35, 45), pixel);
+				PlotPoint back = scaler.PointFToPlotPoint(pixel);
+				Assert.Equal(1, back.X, 6);
+				Assert.Equal(10, back.Y, 6);
+			}
+		}
+
+		[Theory]
+		[InlineData(ConditionalPlotAction.DontDraw, KnownColor.White, KnownColor.White)]
+		[InlineData(ConditionalPlotAction.DifferentColor, KnownColor.Red, KnownColor.White)]
+		[InlineData(ConditionalPlotAction.MarkInvalid, KnownColor.Blue, KnownColor.Red)]
+		public void ConditionalSegmentIsDrawnAsItsActionSays(ConditionalPlotAction action, KnownColor segment, KnownColor endMark)
+		{
+			using (Bitmap bitmap = new Bitmap(60, 20))
+			using (Graphics g = Graphics.FromImage(bitmap))
+			{
+				g.Clear(Color.White);
+				g.SmoothingMode = SmoothingMode.None;
+				Line line = new Line(Color.Blue);
+				line.ConditionalPlot = new DataConditionalPlotInfo(new double[] { 1 }, 0, double.NegativeInfinity, action, Color.Red);
+				line.Points.Add(new PointF(10, 10));
+				line.Points.Add(new PointF(50, 10));
+				line.Draw(g, true, false);
+
+				Assert.Equal(Color.FromKnownColor(segment).ToArgb(), bitmap.GetPixel(30, 10).ToArgb());
+				// An invalid point is marked with an X of radius 3; the start point is shared with
+				// the preceding segment and is never marked.
+				Assert.Equal(Color.FromKnownColor(endMark).ToArgb(), bitmap.GetPixel(47, 7).ToArgb());
+				Assert.Equal(Color.White.ToArgb(), bitmap.GetPixel(7, 7).ToArgb());
+			}
+		}
+	}
+}
