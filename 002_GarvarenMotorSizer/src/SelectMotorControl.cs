@@ -66,6 +66,8 @@ namespace Garvaren.MotorSizer
 				motorComboBox.SelectedIndexChanged -= new System.EventHandler(motorComboBox_SelectedIndexChanged);
 				stagesBindingSource.DataMember = StageDataMember;
 				motorsBindingSource.DataMember = MotorDataMember;
+				stageComboBox.SelectedIndex = stagesBindingSource.Position;	// Mono leaves both combos unselected after the reset
+				motorComboBox.SelectedIndex = motorsBindingSource.Position;
 			}
 			finally
 			{

@@ -1,0 +1,218 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using Infragistics.Win.UltraWinTree;
+
+namespace Garvaren.MotorSizer
+{
+    /// <summary>
+    /// Entry page for profiles (linear, rotary and ball-screw moves) and for ball-screw sequences.
+    /// The entries are built at ShowPage, one per quantity the node declares: inputs on the left,
+    /// computed values on the right.
+    /// </summary>
+    public class EntryPageNode : EntryPageBase
+    {
+        #region Declarations
+
+        private MotorSizerTreeNode nodeData;
+        private BindingSource bindingSource;
+        // Labels, entries and choices made for the node shown; they are dropped at HidePage.
+        private List<Control> nodeControls = new List<Control>();
+        // The next free row of the input and the output column.
+        private int[] rowTops = new int[2];
+
+        #endregion
+
+        #region Constructors
+
+        public EntryPageNode()
+        {
+            nameTextBox.Location = new Point(304, 8);
+            nameTextBox.Size = new Size(384, 20);
+            commentsTextBox.Width = 568;
+            Size = new Size(696, 512);
+        }
+
+        #endregion
+
+        #region Event Handlers
+
+        private void coolingComboBox_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            // SelectedValue holds a Cooling key because ValueMember is "Key".
+            BallScrewSequenceData sequenceData = nodeData as BallScrewSequenceData;
+            if (sequenceData != null)
+            {
+                sequenceData.Cooling = (Cooling)((ComboBox)sender).SelectedValue;
+            }
+        }
+
+        private void accelerationProfileComboBox_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            // SelectedItem raises no change event of its own, so the binding would write the
+            // choice only on validation; it is written at once instead.
+            foreach (Binding binding in ((ComboBox)sender).DataBindings)
+            {
+                binding.WriteValue();
+            }
+        }
+
+        private void moveCalculatorButton_Click(object sender, EventArgs e)
+        {
+            // The calculator writes the distance, the three phase times and the profile back on
+            // OK, and every shown value is then reread from the move.
+            using (MoveCalculator moveCalculator = new MoveCalculator((MoveData)nodeData))
+            {
+                if (moveCalculator.ShowDialog(this) == DialogResult.OK)
+                {
+                    foreach (Control control in nodeControls)
+                    {
+                        foreach (Binding binding in control.DataBindings)
+                        {
+                            binding.ReadValue();
+                        }
+                    }
+                }
+            }
+        }
+
+        #endregion
+
+        #region Functions
+
+        public override void ShowPage(UltraTreeNode data)
+        {
+            // Only a move or a BallScrewSequenceData is accepted. Any other node, or null, throws
+            // ArgumentException.
+            if (!(data is MoveData || data is BallScrewSequenceData))
+            {
+                throw new ArgumentException("Argument data expects a MoveData or BallScrewSequenceData object.", "data");
+            }
+            clearNodeControls();
+            nodeData = (MotorSizerTreeNode)data;
+            // A new binding source for each node, so no binding of the last node's controls can
+            // follow the change of data source.
+            bindingSource = new BindingSource();
+            bindingSource.DataSource = nodeData;
+            nameTextBox.DataBindings.Add(new Binding("Text", bindingSource, "Name", true));
+            commentsTextBox.DataBindings.Add(new Binding("Text", bindingSource, "Comment", true));
+            typeLabel.Text = data is MoveData ? Regex.Replace(data.GetType().Name, "(?<=[a-z])(?=[A-Z])", " ").Replace("Move Data", "Profile") : "Ball Screw Movement Sequence";
+            rowTops[0] = rowTops[1] = 48;
+            addRow(0, "Inputs", null);
+            addRow(1, "Outputs", null);
+
+            // Walks the quantities as Utilities.ToXml does: only those the node's own type
+            // declares. A value's UserEnterable decides its column and whether it can be typed in.
+            foreach (PropertyInfo property in nodeData.GetType().GetProperties(
+                BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+            {
+                if (typeof(IUnitableEmptiableWithEvents).IsAssignableFrom(property.PropertyType))
+                {
+                    TypedEntryControl entry = new TypedEntryControl();
+                    entry.AllowNegatives = true;
+                    entry.Size = new Size(176, 21);
+                    entry.DataBindings.Add(new Binding("Value", bindingSource, property.Name, true));
+                    addRow(((IUnitableEmptiableWithEvents)property.GetValue(nodeData, null)).UserEnterable ? 0 : 1,
+                        Regex.Replace(property.Name, "(?<=[a-z])(?=[A-Z])", " "), entry);
+                }
+            }
+
+            ComboBox comboBox = new ComboBox();
+            comboBox.DropDownStyle = ComboBoxStyle.DropDownList;
+            comboBox.Size = new Size(88, 21);
+            if (nodeData is MoveData)
+            {
+                comboBox.DataSource = Enum.GetValues(typeof(AccelerationProfile));
+                addRow(0, "Acceleration Profile", comboBox);
+                comboBox.DataBindings.Add(new Binding("SelectedItem", bindingSource, "AccelerationProfile", true));
+                comboBox.SelectedIndexChanged += new EventHandler(accelerationProfileComboBox_SelectedIndexChanged);
+                // MoveCalculator handles every move that is not linear as rotary, so a ball-screw
+                // profile gets no button.
+                if (nodeData is LinearMoveData || nodeData is RotaryMoveData)
+                {
+                    Button button = new Button();
+                    button.Size = new Size(120, 23);
+                    button.Text = "Move Calculator...";
+                    button.Click += new EventHandler(moveCalculatorButton_Click);
+                    addRow(0, "", button);
+                }
+            }
+            else
+            {
+                comboBox.DisplayMember = "Value";
+                comboBox.ValueMember = "Key";
+                comboBox.DataSource = Utilities.CoolingStringsNoCooling();
+                addRow(0, "Cooling", comboBox);
+                // The cooling combo is not data-bound, as on the rotary sequence page.
+                comboBox.SelectedValue = ((BallScrewSequenceData)nodeData).Cooling;
+                comboBox.SelectedIndexChanged += new EventHandler(coolingComboBox_SelectedIndexChanged);
+            }
+
+            commentsLabel.Top = commentsTextBox.Top = Math.Max(rowTops[0], rowTops[1]) + 8;
+            commentsTextBox.TabIndex = Controls.Count;
+            // Stretches the moved comments box as a resize would.
+            OnResize(EventArgs.Empty);
+
+            Dock = DockStyle.Fill;
+            Show();
+        }
+
+        public override void HidePage()
+        {
+            // Drops the node and its controls so the hidden page keeps nothing from the last node
+            // it showed.
+            clearNodeControls();
+            nodeData = null;
+            Hide();
+        }
+
+        /// <summary>
+        /// Adds a row to the input (0) or output (1) column: a label, and the control if one is
+        /// given. A label with no control is a bold column heading.
+        /// </summary>
+        private void addRow(int column, string text, Control control)
+        {
+            Label label = new Label();
+            label.AutoSize = true;
+            label.BackColor = Color.Transparent;
+            label.Location = new Point(8 + column * 344, rowTops[column] + 4);
+            label.Text = text;
+            nodeControls.Add(label);
+            Controls.Add(label);
+            if (control == null)
+            {
+                label.Font = new Font(Font, FontStyle.Bold);
+            }
+            else
+            {
+                control.Location = new Point(168 + column * 344, rowTops[column]);
+                nodeControls.Add(control);
+                Controls.Add(control);
+            }
+            rowTops[column] += 24;
+        }
+
+        private void clearNodeControls()
+        {
+            nameTextBox.DataBindings.Clear();
+            commentsTextBox.DataBindings.Clear();
+            foreach (Control control in nodeControls)
+            {
+                control.DataBindings.Clear();
+                // Unhooks the entry from the node's value before it is disposed.
+                if (control is TypedEntryControl)
+                {
+                    ((TypedEntryControl)control).Value = null;
+                }
+                Controls.Remove(control);
+                control.Dispose();
+            }
+            nodeControls.Clear();
+        }
+
+        #endregion
+    }
+}
