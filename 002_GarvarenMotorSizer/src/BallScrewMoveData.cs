@@ -258,6 +258,16 @@ namespace Garvaren.MotorSizer
             finalCoilTemperature = new UnitableEmptiableWithEvents<TemperatureUnit>();
             minimumBusVoltage = new UnitableEmptiableWithEvents<VoltageUnit>();
 
+            this.accelerationTime.ValueChanged += this.calculateTotalMoveTime;
+            this.traverseTime.ValueChanged += this.calculateTotalMoveTime;
+            this.decelerationTime.ValueChanged += this.calculateTotalMoveTime;
+            this.dwellTime.ValueChanged += this.calculateTotalMoveTime;
+
+            this.accelerationTime.ValueChanged += this.calculateDutyCycle;
+            this.traverseTime.ValueChanged += this.calculateDutyCycle;
+            this.decelerationTime.ValueChanged += this.calculateDutyCycle;
+            this.totalMoveTime.ValueChanged += this.calculateDutyCycle;
+
             this.accelerationTime.UserValue = 250;
             this.traverseTime.UserValue = 1000;
             this.decelerationTime.UserValue = 250;

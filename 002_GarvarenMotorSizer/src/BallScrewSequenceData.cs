@@ -327,6 +327,8 @@ namespace Garvaren.MotorSizer
             mechanicalEfficiency.UserEnterable = true;
             maximumStaticFrictionForce.UserEnterable = true;
             dynamicFrictionCoefficient.UserEnterable = true;
+
+            this.sequencesChanged += new MethodInvoker(calculateTotalSequenceTime);
         }
 
         private void calculateTotalSequenceTime()
@@ -363,6 +365,7 @@ namespace Garvaren.MotorSizer
             {
                 this.Nodes.Add(moveData);
                 BallScrewMoveData moveDatum = moveData as BallScrewMoveData;
+                moveDatum.TotalMoveTime.ValueChanged += new MethodInvoker(calculateTotalSequenceTime);
                 // The move is added to the tree before its parent is set, and on removal the
                 // parent is cleared first, so a move never points to a sequence that does not hold
                 // it.
@@ -385,6 +388,7 @@ namespace Garvaren.MotorSizer
             {
                 BallScrewMoveData moveDatum = moveData as BallScrewMoveData;
                 moveDatum.SetParent(null);
+                moveDatum.TotalMoveTime.ValueChanged -= new MethodInvoker(calculateTotalSequenceTime);
                 this.Nodes.Remove(moveData);
                 if (this.sequencesChanged != null)
                 {

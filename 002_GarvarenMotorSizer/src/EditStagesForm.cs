@@ -93,6 +93,9 @@ namespace Garvaren.MotorSizer
 			row.LastModified = DateTime.Now;
 			row.AcceptChanges();
 			this.motorsDataSet.Save();
+			// Set only now: Mono closes a modal form as soon as its DialogResult is set, and the
+			// closing would cancel the edit before it is kept.
+			this.DialogResult = DialogResult.OK;
 		}
 
 		/// <summary>
@@ -168,7 +171,6 @@ namespace Garvaren.MotorSizer
 			// 
 			// okButton
 			// 
-			this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.okButton.Location = new System.Drawing.Point(164, 292);
 			this.okButton.Name = "okButton";
 			this.okButton.Size = new System.Drawing.Size(75, 23);

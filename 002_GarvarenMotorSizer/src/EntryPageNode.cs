@@ -30,10 +30,21 @@ namespace Garvaren.MotorSizer
 
         public EntryPageNode()
         {
-            nameTextBox.Location = new Point(304, 8);
+            nameTextBox.Location = new Point(320, 8);
             nameTextBox.Size = new Size(384, 20);
-            commentsTextBox.Width = 568;
-            Size = new Size(696, 512);
+            commentsTextBox.Width = 584;
+            Size = new Size(712, 512);
+            // Column headings, placed as on the sequence pages.
+            string[] headings = { "Inputs", "Outputs" };
+            for (int column = 0; column < 2; column++)
+            {
+                Label label = new Label();
+                label.AutoSize = true;
+                label.Font = new Font(Font, FontStyle.Bold);
+                label.Location = new Point(8 + column * 352, 48);
+                label.Text = headings[column];
+                Controls.Add(label);
+            }
         }
 
         #endregion
@@ -100,9 +111,7 @@ namespace Garvaren.MotorSizer
             nameTextBox.DataBindings.Add(new Binding("Text", bindingSource, "Name", true));
             commentsTextBox.DataBindings.Add(new Binding("Text", bindingSource, "Comment", true));
             typeLabel.Text = data is MoveData ? Regex.Replace(data.GetType().Name, "(?<=[a-z])(?=[A-Z])", " ").Replace("Move Data", "Profile") : "Ball Screw Movement Sequence";
-            rowTops[0] = rowTops[1] = 48;
-            addRow(0, "Inputs", null);
-            addRow(1, "Outputs", null);
+            rowTops[0] = rowTops[1] = 72;
 
             // Walks the quantities as Utilities.ToXml does: only those the node's own type
             // declares. A value's UserEnterable decides its column and whether it can be typed in.
@@ -170,28 +179,20 @@ namespace Garvaren.MotorSizer
         }
 
         /// <summary>
-        /// Adds a row to the input (0) or output (1) column: a label, and the control if one is
-        /// given. A label with no control is a bold column heading.
+        /// Adds a row of a label and a control to the input (0) or output (1) column.
         /// </summary>
         private void addRow(int column, string text, Control control)
         {
             Label label = new Label();
             label.AutoSize = true;
             label.BackColor = Color.Transparent;
-            label.Location = new Point(8 + column * 344, rowTops[column] + 4);
+            label.Location = new Point(8 + column * 352, rowTops[column] + 4);
             label.Text = text;
+            control.Location = new Point(176 + column * 352, rowTops[column]);
             nodeControls.Add(label);
+            nodeControls.Add(control);
             Controls.Add(label);
-            if (control == null)
-            {
-                label.Font = new Font(Font, FontStyle.Bold);
-            }
-            else
-            {
-                control.Location = new Point(168 + column * 344, rowTops[column]);
-                nodeControls.Add(control);
-                Controls.Add(control);
-            }
+            Controls.Add(control);
             rowTops[column] += 24;
         }
 
