@@ -51,6 +51,49 @@ namespace Garvaren.MotorSizer
 
             foreach (var ballScrewData in ballScrewDatas)
             {
+                // Moves whose torques are not computed yet (for example without a screw pitch) are
+                // skipped, so an all-skipped set yields NaN.
+                if (!ballScrewData.totalAccelerationTorque.HasValue || !ballScrewData.totalDecelerationTorque.HasValue ||
+                    !ballScrewData.totalTraverseTorque.HasValue || !ballScrewData.totalDwellTorque.HasValue ||
+                    !ballScrewData.dwellTime.HasValue || !ballScrewData.totalMoveTime.HasValue ||
+                    ballScrewData.Parent == null || !ballScrewData.Parent.MechanicalEfficiency.HasValue)
+                {
+                    continue;
+                }
+                if (double.IsNaN(totalTime))
+                {
+                    totalTime = 0;
+                }
+                double ta = ballScrewData.accelerationTime.BaseValue;
+                double tt = ballScrewData.traverseTime.BaseValue;
+                double td = ballScrewData.decelerationTime.BaseValue;
+                double tw = ballScrewData.dwellTime.BaseValue;
+                if (ballScrewData.accelerationProfile == AccelerationProfile.Constant)
+                {
+                    // As RotaryMoveData: each phase adds torque squared times its duration, over
+                    // the sum of the four phase times.
+                    allTorquesSquared += Math.Pow(ballScrewData.totalAccelerationTorque.BaseValue, 2) * ta +
+                                         Math.Pow(ballScrewData.totalTraverseTorque.BaseValue, 2) * tt +
+                                         Math.Pow(ballScrewData.totalDecelerationTorque.BaseValue, 2) * td +
+                                         Math.Pow(ballScrewData.totalDwellTorque.BaseValue, 2) * tw;
+                    totalTime += ta + tt + td + tw;
+                }
+                else
+                {
+                    // As RotaryMoveData: the inertial torque of a triangular ramp has a mean square
+                    // of a third of its peak squared, that of a half sine a half. The external
+                    // torque counts separately over both ramps, and the denominator is
+                    // totalMoveTime.
+                    double meanSquareDivisor = ballScrewData.accelerationProfile == AccelerationProfile.Triangular ? 3 : 2;
+                    double efficiencySquared = Math.Pow(ballScrewData.Parent.MechanicalEfficiency.BaseValue, 2);
+                    double inertiaSquared = Math.Pow(ballScrewData.totalLoadInertia.BaseValue, 2);
+                    allTorquesSquared += inertiaSquared * Math.Pow(ballScrewData.peakAcceleration.BaseValue, 2) * ta / (meanSquareDivisor * efficiencySquared) +
+                                         inertiaSquared * Math.Pow(ballScrewData.peakDeceleration.BaseValue, 2) * td / (meanSquareDivisor * efficiencySquared) +
+                                         Math.Pow(ballScrewData.totalExternalTorque.BaseValue, 2) * (ta + td) / efficiencySquared +
+                                         Math.Pow(ballScrewData.totalTraverseTorque.BaseValue, 2) * tt +
+                                         Math.Pow(ballScrewData.totalDwellTorque.BaseValue, 2) * tw;
+                    totalTime += ballScrewData.totalMoveTime.BaseValue;
+                }
             }
 
             return Math.Sqrt((allTorquesSquared / totalTime));
@@ -268,6 +311,15 @@ namespace Garvaren.MotorSizer
             this.decelerationTime.ValueChanged += this.calculateDutyCycle;
             this.totalMoveTime.ValueChanged += this.calculateDutyCycle;
 
+            // Every input, the profile and any parent or motor value recomputes all outputs, in
+            // the order in which they depend on each other.
+            foreach (IUnitableEmptiableWithEvents input in new IUnitableEmptiableWithEvents[] { accelerationTime, traverseTime, decelerationTime, dwellTime, loadMass, inclineAngle, travelLength, thrustForce, totalMoveTime })
+            {
+                input.ValueChanged += this.calculateOutputs;
+            }
+            this.accelerationProfileChanged += this.calculateOutputs;
+            this.parentChanged += this.calculateOutputs;
+
             this.accelerationTime.UserValue = 250;
             this.traverseTime.UserValue = 1000;
             this.decelerationTime.UserValue = 250;
@@ -303,11 +355,15 @@ namespace Garvaren.MotorSizer
             {
                 SetParent(null);                
                 previousParent = ballScrewSequenceData;
+                foreach (IUnitableEmptiableWithEvents value in parentValues(ballScrewSequenceData))
+                    value.ValueChanged += calculateOutputs;
                 if (parentChanged != null)
                     parentChanged();
             }
             else if(previousParent != null)
             {
+                foreach (IUnitableEmptiableWithEvents value in parentValues(previousParent))
+                    value.ValueChanged -= calculateOutputs;
                 previousParent = null;
                 if (parentChanged != null)
                     parentChanged();
@@ -341,6 +397,128 @@ namespace Garvaren.MotorSizer
                     OnPropertyChanged(new PropertyChangedEventArgs("DutyCycle"));
                 }
             }
+        }
+
+        /// <summary>
+        /// The sequence and motor values the outputs depend on. Cooling reaches the outputs through
+        /// the motor's continuous torque and thermal resistance.
+        /// </summary>
+        private static IUnitableEmptiableWithEvents[] parentValues(BallScrewSequenceData sequence)
+        {
+            BallScrewMotorData motor = sequence.Motor;
+            return new IUnitableEmptiableWithEvents[] { sequence.AmbientTemperature, sequence.MechanicalEfficiency, sequence.MaximumStaticFrictionForce, sequence.DynamicFrictionCoefficient,
+                motor.RotorInertia, motor.TorqueConstant, motor.ThermalResistance, motor.MotorConstant, motor.BackEmfConstant, motor.ResistanceAtMaxTemp,
+                motor.PeakTorque, motor.ContinuousTorque, motor.CarriageMass, motor.ScrewDiameter, motor.ScrewLength, motor.ScrewPitch };
+        }
+
+        /// <summary>
+        /// Screw rotation per meter of travel, 2π · pitch, in radians. It is 0 without a parent or
+        /// for a stage without pitch, such as "(no stage)"; the speed and torque outputs then keep
+        /// their values.
+        /// </summary>
+        private double RadiansPerMeter
+        {
+            get { return Motor != null && Motor.ScrewPitch.HasValue ? 2 * Math.PI * Motor.ScrewPitch.BaseValue : 0; }
+        }
+
+        /// <summary>
+        /// Sets a computed value unless the user entered it. A NaN becomes +Infinity, as in
+        /// RotaryMoveData, so the motor checks fail for it.
+        /// </summary>
+        private void setComputed<TUnit>(UnitableEmptiableWithEvents<TUnit> value, double baseValue, string propertyName)
+        {
+            if (!value.UserEntered)
+            {
+                value.BaseValue = double.IsNaN(baseValue) ? double.PositiveInfinity : baseValue;
+                OnPropertyChanged(new PropertyChangedEventArgs(propertyName));
+            }
+        }
+
+        private void calculateOutputs()
+        {
+            calculateMotion();
+            calculateTorques();
+            calculateElectrical();
+            if (Parent != null)
+                checkMotorValid();
+        }
+
+        /// <summary>
+        /// The rotary formulas of RotaryMoveData, with the travel turned into the screw angle θ =
+        /// 2π · pitch · L: peak speed 2θ / (ta + 2tt + td), peak ramp acceleration k · θ / t / (ta
+        /// + 2tt + td) with k = 2 (constant), 4 (triangular) or π (sinusoidal).
+        /// </summary>
+        private void calculateMotion()
+        {
+            if (RadiansPerMeter == 0 || !travelLength.HasValue || !accelerationTime.HasValue || !traverseTime.HasValue || !decelerationTime.HasValue)
+                return;
+            double angle = travelLength.BaseValue * RadiansPerMeter;
+            double ta = accelerationTime.BaseValue;
+            double td = decelerationTime.BaseValue;
+            double span = ta + 2 * traverseTime.BaseValue + td;
+            double k = accelerationProfile == AccelerationProfile.Constant ? 2 : accelerationProfile == AccelerationProfile.Triangular ? 4 : Math.PI;
+
+            setComputed(maximumRotarySpeed, angle == 0 ? 0 : (ta == 0 || td == 0) ? double.PositiveInfinity : 2 * angle / span, "MaximumRotarySpeed");
+            setComputed(peakAcceleration, angle == 0 ? 0 : k * angle / ta / span, "PeakAcceleration");
+            setComputed(peakDeceleration, angle == 0 ? 0 : k * angle / td / span, "PeakDeceleration");
+            setComputed(peakOverallAcceleration, Math.Max(Math.Abs(peakAcceleration.BaseValue), Math.Abs(peakDeceleration.BaseValue)), "PeakOverallAcceleration");
+        }
+
+        /// <summary>
+        /// Load and carriage mass m reflect onto the screw as m / (2π · pitch)², the screw as a
+        /// solid steel cylinder ρ·π·L·D⁴/32, plus the rotor. Forces along the travel, taken as
+        /// LinearMoveData takes them, become torques F / (2π · pitch); the phase torques then
+        /// follow RotaryMoveData, divided by the efficiency.
+        /// </summary>
+        private void calculateTorques()
+        {
+            double radiansPerMeter = RadiansPerMeter;
+            if (radiansPerMeter == 0 || !loadMass.HasValue || !inclineAngle.HasValue || !thrustForce.HasValue || !maximumRotarySpeed.HasValue ||
+                !peakAcceleration.HasValue || !peakDeceleration.HasValue || !Parent.MechanicalEfficiency.HasValue ||
+                !Parent.MaximumStaticFrictionForce.HasValue || !Parent.DynamicFrictionCoefficient.HasValue)
+                return;
+            double mass = loadMass.BaseValue + Motor.CarriageMass.BaseValue;
+            double efficiency = Parent.MechanicalEfficiency.BaseValue;
+            double staticFriction = Parent.MaximumStaticFrictionForce.BaseValue;
+            setComputed(totalLoadInertia, mass / Math.Pow(radiansPerMeter, 2) +
+                7850 * Math.PI * Motor.ScrewLength.BaseValue * Math.Pow(Motor.ScrewDiameter.BaseValue, 4) / 32 + Motor.RotorInertia.BaseValue, "TotalLoadInertia");
+
+            // Thrust and the weight along the incline act at rest as well as in motion. While
+            // moving, the static friction limit and the viscous friction at the peak linear speed
+            // ω / (2π · pitch) add to them.
+            double holdingForce = thrustForce.BaseValue + Utilities.Sign(inclineAngle.BaseValue) * mass * 9.80665 * Math.Sin(inclineAngle.BaseValue);
+            setComputed(frictionTorque, (staticFriction + Parent.DynamicFrictionCoefficient.BaseValue * maximumRotarySpeed.BaseValue / radiansPerMeter) / radiansPerMeter, "FrictionTorque");
+            setComputed(totalExternalTorque, holdingForce / radiansPerMeter + frictionTorque.BaseValue, "TotalExternalTorque");
+
+            setComputed(totalAccelerationTorque, (totalLoadInertia.BaseValue * peakAcceleration.BaseValue + totalExternalTorque.BaseValue) / efficiency, "TotalAccelerationTorque");
+            setComputed(totalDecelerationTorque, (totalExternalTorque.BaseValue - totalLoadInertia.BaseValue * peakDeceleration.BaseValue) / efficiency, "TotalDecelerationTorque");
+            setComputed(totalTraverseTorque, totalExternalTorque.BaseValue / efficiency, "TotalTraverseTorque");
+            // At rest static friction holds up to its limit, as in LinearMoveData's dwell force.
+            setComputed(totalDwellTorque, Utilities.Sign(holdingForce) * Math.Max(Math.Abs(holdingForce) - staticFriction, 0) / radiansPerMeter / efficiency, "TotalDwellTorque");
+            setComputed(totalRmsTorque, RmsCalculator(new[] { this }), "TotalRmsTorque");
+        }
+
+        /// <summary>
+        /// The motor figures of RotaryMoveData: peak current from the shorter ramp's torque, RMS
+        /// current, coil temperature ambient + Rth · (Trms / Km)², and bus voltage scale · (Ke·|ω|
+        /// + |Tacc| / Kt · Rhot).
+        /// </summary>
+        private void calculateElectrical()
+        {
+            if (Motor == null)
+                return;
+            UnitableEmptiableWithEvents<TorqueUnit> rampTorque = accelerationTime.BaseValue > decelerationTime.BaseValue ? totalDecelerationTorque : totalAccelerationTorque;
+            if (rampTorque.HasValue)
+                setComputed(peakCurrent, Math.Abs(rampTorque.BaseValue / Motor.TorqueConstant.BaseValue), "PeakCurrent");
+            if (totalRmsTorque.HasValue)
+            {
+                setComputed(rmsCurrent, Math.Abs(totalRmsTorque.BaseValue / Motor.TorqueConstant.BaseValue), "RmsCurrent");
+                if (Parent.AmbientTemperature.HasValue)
+                    setComputed(finalCoilTemperature, Parent.AmbientTemperature.BaseValue + Motor.ThermalResistance.BaseValue * Math.Pow(totalRmsTorque.BaseValue / Motor.MotorConstant.BaseValue, 2), "FinalCoilTemperature");
+            }
+            if (maximumRotarySpeed.HasValue && totalAccelerationTorque.HasValue)
+                setComputed(minimumBusVoltage, MoveData.BusVoltageScaleFactor * (Motor.BackEmfConstant.BaseValue * Math.Abs(maximumRotarySpeed.BaseValue) +
+                    Math.Abs(totalAccelerationTorque.BaseValue) / Motor.TorqueConstant.BaseValue * Motor.ResistanceAtMaxTemp.BaseValue), "MinimumBusVoltage");
         }
         #endregion
 

@@ -328,7 +328,30 @@ namespace Garvaren.MotorSizer
             maximumStaticFrictionForce.UserEnterable = true;
             dynamicFrictionCoefficient.UserEnterable = true;
 
+            // As in RotarySequenceData, the totals and peaks are refreshed first and
+            // checkMotorValid runs last.
             this.sequencesChanged += new MethodInvoker(calculateTotalSequenceTime);
+            this.sequencesChanged += new MethodInvoker(calculateMaximumRotarySpeed);
+            this.sequencesChanged += new MethodInvoker(calculatePeakAcceleration);
+            this.sequencesChanged += new MethodInvoker(calculateTotalRmsTorque);
+            this.sequencesChanged += new MethodInvoker(calculatePeakCurrent);
+            this.sequencesChanged += new MethodInvoker(calculateMinimumBusVoltage);
+
+            this.Motor.MotorConstant.ValueChanged += new MethodInvoker(calculateFinalCoilTemperature);
+            this.totalRmsTorque.ValueChanged += new MethodInvoker(calculateFinalCoilTemperature);
+            this.Motor.ThermalResistance.ValueChanged += new MethodInvoker(calculateFinalCoilTemperature);
+            this.ambientTemperature.ValueChanged += new MethodInvoker(calculateFinalCoilTemperature);
+
+            this.Motor.TorqueConstant.ValueChanged += new MethodInvoker(calculateRmsCurrent);
+            this.totalRmsTorque.ValueChanged += new MethodInvoker(calculateRmsCurrent);
+
+            this.finalCoilTemperature.ValueChanged += new MethodInvoker(checkMotorValid);
+            this.minimumBusVoltage.ValueChanged += new MethodInvoker(checkMotorValid);
+            this.Motor.ContinuousTorque.ValueChanged += new MethodInvoker(checkMotorValid);
+            this.totalRmsTorque.ValueChanged += new MethodInvoker(checkMotorValid);
+
+            this.sequencesChanged += new MethodInvoker(checkMotorValid);
+            this.Motor.PropertyChanged += new PropertyChangedEventHandler(Motor_PropertyChanged);
         }
 
         private void calculateTotalSequenceTime()
@@ -355,6 +378,82 @@ namespace Garvaren.MotorSizer
             }
         }
 
+        /// <summary>
+        /// Sets the target to the largest magnitude of a move value, as RotarySequenceData does for
+        /// its peaks. A move without that value leaves the target unchanged; no moves give 0.
+        /// </summary>
+        private void calculateMaximum<TUnit>(UnitableEmptiableWithEvents<TUnit> target, Func<BallScrewMoveData, UnitableEmptiableWithEvents<TUnit>> moveValue, string propertyName)
+        {
+            if (!target.UserEntered)
+            {
+                double max = 0;
+                foreach (BallScrewMoveData moveData in this.Nodes)
+                {
+                    if (!moveValue(moveData).HasValue)
+                    {
+                        return;
+                    }
+                    max = Math.Max(Math.Abs(moveValue(moveData).BaseValue), max);
+                }
+                target.BaseValue = max;
+                OnPropertyChanged(new PropertyChangedEventArgs(propertyName));
+            }
+        }
+
+        private void calculateMaximumRotarySpeed()
+        {
+            calculateMaximum(maximumRotarySpeed, moveData => moveData.MaximumRotarySpeed, "MaximumRotarySpeed");
+        }
+
+        private void calculatePeakAcceleration()
+        {
+            calculateMaximum(peakAcceleration, moveData => moveData.PeakAcceleration, "PeakAcceleration");
+        }
+
+        private void calculatePeakCurrent()
+        {
+            calculateMaximum(peakCurrent, moveData => moveData.PeakCurrent, "PeakCurrent");
+        }
+
+        private void calculateMinimumBusVoltage()
+        {
+            calculateMaximum(minimumBusVoltage, moveData => moveData.MinimumBusVoltage, "MinimumBusVoltage");
+        }
+
+        private void calculateTotalRmsTorque()
+        {
+            if (!totalRmsTorque.UserEntered)
+            {
+                // Unlike RotarySequenceData, a NaN (no move has torques yet, for example on a
+                // stage without pitch) leaves the value unchanged instead of making it infinite.
+                double rms = BallScrewMoveData.RmsCalculator(new System.Collections.ArrayList(this.Moves).ToArray(typeof(BallScrewMoveData)) as BallScrewMoveData[]);
+                if (!double.IsNaN(rms))
+                {
+                    totalRmsTorque.BaseValue = rms;
+                    OnPropertyChanged(new PropertyChangedEventArgs("TotalRmsTorque"));
+                }
+            }
+        }
+
+        private void calculateRmsCurrent()
+        {
+            if (!rmsCurrent.UserEntered && totalRmsTorque.HasValue && currentMotor.TorqueConstant.HasValue)
+            {
+                rmsCurrent.BaseValue = totalRmsTorque.BaseValue / currentMotor.TorqueConstant.BaseValue;
+                OnPropertyChanged(new PropertyChangedEventArgs("RmsCurrent"));
+            }
+        }
+
+        private void calculateFinalCoilTemperature()
+        {
+            if (!finalCoilTemperature.UserEntered && currentMotor.ThermalResistance.HasValue && totalRmsTorque.HasValue && currentMotor.MotorConstant.HasValue)
+            {
+                // Ambient plus thermal resistance times (RMS torque / motor constant) squared.
+                finalCoilTemperature.BaseValue = ambientTemperature.BaseValue + currentMotor.ThermalResistance.BaseValue * Math.Pow(totalRmsTorque.BaseValue / currentMotor.MotorConstant.BaseValue, 2);
+                OnPropertyChanged(new PropertyChangedEventArgs("FinalCoilTemperature"));
+            }
+        }
+
         #region Members added for xml file format
 
         public override void AddMove(MoveData moveData)
@@ -370,6 +469,12 @@ namespace Garvaren.MotorSizer
                 // parent is cleared first, so a move never points to a sequence that does not hold
                 // it.
                 moveDatum.SetParent(this);
+                moveDatum.TotalRmsTorque.ValueChanged += new MethodInvoker(calculateTotalRmsTorque);
+                moveDatum.MaximumRotarySpeed.ValueChanged += new MethodInvoker(calculateMaximumRotarySpeed);
+                moveDatum.MinimumBusVoltage.ValueChanged += new MethodInvoker(calculateMinimumBusVoltage);
+                moveDatum.PeakAcceleration.ValueChanged += new MethodInvoker(calculatePeakAcceleration);
+                moveDatum.PeakCurrent.ValueChanged += new MethodInvoker(calculatePeakCurrent);
+                moveDatum.MotorValidChanged += new MethodInvoker(checkMotorValid);
                 if (this.sequencesChanged != null)
                 {
                     sequencesChanged();
@@ -389,6 +494,12 @@ namespace Garvaren.MotorSizer
                 BallScrewMoveData moveDatum = moveData as BallScrewMoveData;
                 moveDatum.SetParent(null);
                 moveDatum.TotalMoveTime.ValueChanged -= new MethodInvoker(calculateTotalSequenceTime);
+                moveDatum.TotalRmsTorque.ValueChanged -= new MethodInvoker(calculateTotalRmsTorque);
+                moveDatum.MaximumRotarySpeed.ValueChanged -= new MethodInvoker(calculateMaximumRotarySpeed);
+                moveDatum.MinimumBusVoltage.ValueChanged -= new MethodInvoker(calculateMinimumBusVoltage);
+                moveDatum.PeakAcceleration.ValueChanged -= new MethodInvoker(calculatePeakAcceleration);
+                moveDatum.PeakCurrent.ValueChanged -= new MethodInvoker(calculatePeakCurrent);
+                moveDatum.MotorValidChanged -= new MethodInvoker(checkMotorValid);
                 this.Nodes.Remove(moveData);
                 if (this.sequencesChanged != null)
                 {
