@@ -162,10 +162,11 @@ namespace Garvaren.Tests
 		}
 
 		[Fact]
-		public void BallScrewProfileTakesItsInputsAndSumsItsTimes()
+		public void BallScrewProfileEntriesGiveTheResultsOfProfileAndSequence()
 		{
 			BallScrewSequenceData sequence = new BallScrewSequenceData("Z axis");
-			sequence.Motor.Motor = this.motors.Rotary[0];
+			// GBS-200 turns its screw 200 times a metre and takes motor GRM-50.
+			sequence.Motor.Stage = this.motors.BallScrewStage.FindByName("GBS-200");
 			BallScrewMoveData move = new BallScrewMoveData("Lift 1");
 			sequence.AddMove(move);
 			this.page.ShowPage(move);
@@ -189,6 +190,15 @@ namespace Garvaren.Tests
 			Assert.Equal(3.0, sequence.TotalSequenceTime.BaseValue, 9);
 			Assert.Equal(Shown(move.TotalMoveTime), this.Box("TotalMoveTime").Text);
 			Assert.Equal(Shown(move.DutyCycle), this.Box("DutyCycle").Text);
+
+			// 50 mm is 10 turns; the peak speed of a trapezoid is twice the angle over
+			// acceleration + 2 x traverse + deceleration time.
+			Assert.Equal(2 * 2 * Math.PI * 10 / 3.0, move.MaximumRotarySpeed.BaseValue, 6);
+			Assert.Equal(move.MaximumRotarySpeed.BaseValue, sequence.MaximumRotarySpeed.BaseValue, 9);
+			Assert.True(move.TotalRmsTorque.BaseValue > 0);
+			Assert.Equal(move.PeakCurrent.BaseValue, sequence.PeakCurrent.BaseValue, 9);
+			Assert.True(sequence.FinalCoilTemperature.BaseValue > sequence.AmbientTemperature.BaseValue);
+			Assert.True(sequence.MinimumBusVoltage.BaseValue > 0);
 		}
 
 		[Fact]
