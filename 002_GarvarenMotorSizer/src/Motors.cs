@@ -115,7 +115,9 @@ namespace Garvaren.MotorSizer
 			{
 				this.PrimaryKey = new DataColumn[] { this.Columns.Add("Name", typeof(string)) };
 				this.Columns.Add("URL", typeof(string));
-				this.Columns.Add("LastModified", typeof(DateTime));
+				// Written without a zone offset, so a file saved in another time zone reads back
+				// the same LastModified and does not look changed.
+				this.Columns.Add("LastModified", typeof(DateTime)).DateTimeMode = DataSetDateTime.Unspecified;
 			}
 
 			public TRow this[int index]
