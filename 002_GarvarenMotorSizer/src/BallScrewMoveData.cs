@@ -56,7 +56,7 @@ namespace Garvaren.MotorSizer
                 if (!ballScrewData.totalAccelerationTorque.HasValue || !ballScrewData.totalDecelerationTorque.HasValue ||
                     !ballScrewData.totalTraverseTorque.HasValue || !ballScrewData.totalDwellTorque.HasValue ||
                     !ballScrewData.dwellTime.HasValue || !ballScrewData.totalMoveTime.HasValue ||
-                    ballScrewData.Parent == null || !ballScrewData.Parent.MechanicalEfficiency.HasValue)
+                    !ballScrewData.Parent.MechanicalEfficiency.HasValue)
                 {
                     continue;
                 }
