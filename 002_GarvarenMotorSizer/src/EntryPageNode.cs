@@ -102,6 +102,10 @@ namespace Garvaren.MotorSizer
             {
                 throw new ArgumentException("Argument data expects a MoveData or BallScrewSequenceData object.", "data");
             }
+            // Shown before its controls are made: under Mono a combo made on a page that has never
+            // been shown loses its bound choice.
+            Dock = DockStyle.Fill;
+            Show();
             clearNodeControls();
             nodeData = (MotorSizerTreeNode)data;
             // A new binding source for each node, so no binding of the last node's controls can
@@ -165,8 +169,6 @@ namespace Garvaren.MotorSizer
             // Stretches the moved comments box as a resize would.
             OnResize(EventArgs.Empty);
 
-            Dock = DockStyle.Fill;
-            Show();
         }
 
         public override void HidePage()
