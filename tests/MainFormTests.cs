@@ -130,5 +130,31 @@ namespace Garvaren.Tests
 			Assert.False(nodePage.Visible);
 			Assert.False(this.MotorPanel.Enabled);
 		}
+
+		[Fact]
+		public void UnitsSwitchConvertsTheShownFieldsAndKeepsTheValues()
+		{
+			LinearSequenceData linear = (LinearSequenceData)this.form.sequenceExplorer.Project.Sequences[0];
+			TypedEntryControl ambient = (TypedEntryControl)typeof(EntryPageLinearSequence).GetField("ambientTemperatureEntry", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this.form.shownPage);
+			try
+			{
+				this.ClickMenuItem("englishToolStripMenuItem");
+				Assert.Equal(UnitSystem.English, UnitConverter.DefaultUnitSystem);
+				// 20 °C is shown as 68 °F; the sizing keeps 20 °C.
+				Assert.Equal(20, linear.AmbientTemperature.BaseValue, 9);
+				Assert.Equal("68", ambient.Controls.OfType<TextBox>().First().Text);
+			}
+			finally
+			{
+				this.ClickMenuItem("metricToolStripMenuItem");
+			}
+			Assert.Equal(20, linear.AmbientTemperature.BaseValue, 9);
+			Assert.Equal("20", ambient.Controls.OfType<TextBox>().First().Text);
+		}
+
+		private void ClickMenuItem(string name)
+		{
+			((ToolStripMenuItem)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this.form)).PerformClick();
+		}
 	}
 }

@@ -359,7 +359,12 @@ namespace Garvaren.MotorSizer
                 if (unitableValue.Unit != defaultUnit)
                 {
                     unitableValue.Unit = defaultUnit;
+                    // A change of unit system converts the shown number even where a unit picked
+                    // in the list keeps the typed number.
+                    bool updateValue = updateValueWithUnits;
+                    updateValueWithUnits = true;
                     updateUnits();
+                    updateValueWithUnits = updateValue;
                 }
             }
         }
