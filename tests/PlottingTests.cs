@@ -1,13 +1,16 @@
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Linq;
 using Garvaren.Common.Plotting;
+using Garvaren.MotorSizer;
 using Xunit;
 
 namespace Garvaren.Tests
 {
 	/// <summary>
 	/// Tests of the plotting library's jobs for the program: plots added to a PlotArea with their
-	/// bounds and scaling, and the drawing of each ConditionalPlotAction.
+	/// bounds and scaling, and the drawing of each ConditionalPlotAction; and the plots of a
+	/// ball-screw profile and sequence.
 	/// </summary>
 	public class PlottingTests
 	{
@@ -71,6 +74,56 @@ namespace Garvaren.Tests
 				Assert.Equal(Color.FromKnownColor(endMark).ToArgb(), bitmap.GetPixel(47, 7).ToArgb());
 				Assert.Equal(Color.White.ToArgb(), bitmap.GetPixel(7, 7).ToArgb());
 			}
+		}
+
+		/// <summary>
+		/// A ball-screw sequence on stage GBS-200, whose screw turns 200 times a metre.
+		/// </summary>
+		private static BallScrewSequenceData BallScrewSequence(params BallScrewMoveData[] moves)
+		{
+			BallScrewSequenceData sequence = new BallScrewSequenceData("Z axis");
+			sequence.Motor.Stage = ProjectFileTests.LoadMotors().BallScrewStage.FindByName("GBS-200");
+			foreach (BallScrewMoveData move in moves)
+			{
+				sequence.AddMove(move);
+			}
+			return sequence;
+		}
+
+		[Fact]
+		public void BallScrewProfilePlotsTheScrewAsItsPageGivesIt()
+		{
+			BallScrewMoveData move = new BallScrewMoveData("Lift 1");
+			BallScrewSequence(move);
+			move.MaximumRotarySpeed.Unit = AngularSpeedUnit.RPMs;
+
+			// As the plot window asks for it: in the profile's own units.
+			MotorSizerPlotData plot = move.GeneratePlot(101);
+			Assert.Equal(AngularSpeedUnit.RPMs, plot.SpeedUnit);
+			Assert.Equal(move.MaximumRotarySpeed.Value, plot.SpeedData.Max(), 9);
+			Assert.Equal(move.PeakOverallAcceleration.Unit, plot.AccelerationUnit);
+			Assert.Equal(move.PeakAcceleration.Value, plot.AccelerationData.Max(), 9);
+			// The default travel of 100 mm is 2π · 200 · 0.1 rad, 20 turns of 360°.
+			Assert.Equal(AngleUnit.Degrees, plot.DistanceUnit);
+			Assert.Equal(20 * 360, plot.DistanceData.Last(), 6);
+		}
+
+		[Fact]
+		public void BallScrewSequencePlotJoinsItsProfiles()
+		{
+			BallScrewMoveData second = new BallScrewMoveData("Lift 2");
+			BallScrewSequenceData sequence = BallScrewSequence(new BallScrewMoveData("Lift 1"), second);
+			second.AccelerationProfile = AccelerationProfile.Sinusoidal;
+			second.TravelLength.UserValue = 50;
+
+			MotorSizerPlotData plot = sequence.GeneratePlot(101, TimeUnit.Seconds);
+			Assert.Equal(202, plot.TimeData.Length);
+			// The second profile starts where the first ends, 2.5 s and 20 turns on, and adds its
+			// own 10 turns.
+			Assert.Equal(new[] { 2.5, 2.5, 5 }, new[] { plot.TimeData[100], plot.TimeData[101], plot.TimeData[201] });
+			Assert.Equal(7200, plot.DistanceData[101], 6);
+			Assert.Equal(10800, plot.DistanceData[201], 6);
+			Assert.Equal(second.MaximumRotarySpeed.Value, plot.SpeedData.Skip(101).Max(), 9);
 		}
 	}
 }

@@ -9,7 +9,7 @@ using System.Text;
 using System;
 namespace Garvaren.MotorSizer
 {
-    public class BallScrewMoveData : MoveData
+    public class BallScrewMoveData : MoveData, IRotaryPlotUnits
     {
         private UnitableEmptiableWithEvents<TimeUnit> accelerationTime = new UnitableEmptiableWithEvents<TimeUnit>();
         private UnitableEmptiableWithEvents<TimeUnit> traverseTime = new UnitableEmptiableWithEvents<TimeUnit>();
@@ -196,6 +196,33 @@ namespace Garvaren.MotorSizer
             // With no parent, a fresh empty value is returned on each call, so changes made to it
             // are not kept.
             get { return Parent != null ? Parent.TotalRmsTorque : new UnitableEmptiableWithEvents<TorqueUnit>(); }
+        }
+
+        /// <summary>
+        /// The screw's angle is plotted in the unit of the move's only angle, its incline.
+        /// </summary>
+        public AngleUnit DistanceUnit
+        {
+            get { return inclineAngle.Unit; }
+        }
+        public AngularSpeedUnit SpeedUnit
+        {
+            get { return maximumRotarySpeed.Unit; }
+        }
+        public AngularAccelerationUnit AccelerationUnit
+        {
+            get { return peakOverallAcceleration.Unit; }
+        }
+        /// <summary>
+        /// As in RotaryMoveData, the extreme of the five time units by the plot-unit setting.
+        /// </summary>
+        public override TimeUnit TimeUnit
+        {
+            get
+            {
+                return UnitConverter.GetExtremeUnit(Garvaren.MotorSizer.Properties.Settings.Default.UseWhichUnitForPlots,
+                    totalMoveTime.Unit, accelerationTime.Unit, traverseTime.Unit, decelerationTime.Unit, dwellTime.Unit);
+            }
         }
 
         /// <summary>
@@ -524,17 +551,21 @@ namespace Garvaren.MotorSizer
 
         #region Plotting
 
+        /// <summary>
+        /// The screw's rotation, plotted by RotaryMoveData's formulas.
+        /// </summary>
         public override MotorSizerPlotData GeneratePlot(int points, object distanceUnit, object speedUnit, object accelerationUnit, object timeUnit)
         {
-            return GeneratePlot(points);
+            return RotaryMoveData.GeneratePlot(points, (AngleUnit)distanceUnit, (AngularSpeedUnit)speedUnit, (AngularAccelerationUnit)accelerationUnit, (TimeUnit)timeUnit, accelerationProfile,
+                accelerationTime.BaseValue, traverseTime.BaseValue, decelerationTime.BaseValue, totalMoveTime.BaseValue,
+                maximumRotarySpeed.BaseValue, peakAcceleration.BaseValue, peakDeceleration.BaseValue);
         }
         /// <summary>
-        /// Any call to this throws. The overload that takes units forwards here and ignores its
-        /// unit arguments.
+        /// The plot in the move's own units.
         /// </summary>
         public override MotorSizerPlotData GeneratePlot(int points)
         {
-            throw new NotImplementedException("Ballscrew plot is not implemented");
+            return GeneratePlot(points, DistanceUnit, SpeedUnit, AccelerationUnit, TimeUnit);
         }
 
 

@@ -515,7 +515,7 @@ namespace Garvaren.MotorSizer
 
         public override MotorSizerPlotData GeneratePlot(int pointsPerMove, TimeUnit timeUnit)
         {
-            throw new NotImplementedException("Ballscrew plot is not implemented");
+            return RotarySequenceData.GeneratePlot(this.Moves, pointsPerMove, timeUnit);
         }
 
         private void checkMotorValid()

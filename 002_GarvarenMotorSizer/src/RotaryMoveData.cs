@@ -10,7 +10,7 @@ using Infragistics.Win.UltraWinTree;
 
 namespace Garvaren.MotorSizer
 {
-    public class RotaryMoveData : MoveData
+    public class RotaryMoveData : MoveData, IRotaryPlotUnits
     {
        
         #region Variables
@@ -1201,19 +1201,32 @@ namespace Garvaren.MotorSizer
         /// <param name="points">Number of data points</param>
         public MotorSizerPlotData GeneratePlot(int points, AngleUnit distanceUnit, AngularSpeedUnit speedUnit, AngularAccelerationUnit accelerationUnit, TimeUnit timeUnit)
         {
+            return GeneratePlot(points, distanceUnit, speedUnit, accelerationUnit, timeUnit, this.accelerationProfile,
+                                this.accelerationTime.BaseValue, this.traverseTime.BaseValue, this.decelerationTime.BaseValue, this.totalMoveTime.BaseValue,
+                                this.maximumRotarySpeed.BaseValue, this.peakAcceleration.BaseValue, this.peakDeceleration.BaseValue);
+        }
+
+        /// <summary>
+        /// Generates the plot of a rotation from its base-unit phase times, peak speed and peaks.
+        /// BallScrewMoveData plots its screw's rotation through this too.
+        /// </summary>
+        internal static MotorSizerPlotData GeneratePlot(int points, AngleUnit distanceUnit, AngularSpeedUnit speedUnit, AngularAccelerationUnit accelerationUnit, TimeUnit timeUnit,
+                                                        AccelerationProfile accelerationProfile, double accelerationTime, double traverseTime, double decelerationTime, double totalMoveTime,
+                                                        double maximumRotarySpeed, double peakAcceleration, double peakDeceleration)
+        {
             Converter<double, double> analyticalAcceleration;
             Converter<double, double> analyticalSpeed;
             Converter<double, double> analyticalPosition;
         
-            switch (this.accelerationProfile)
+            switch (accelerationProfile)
 	        {
                 case AccelerationProfile.Constant:
-                    double t1 = this.accelerationTime.BaseValue;
-                    double t2 = t1 + this.traverseTime.BaseValue;
-                    double t3 = t2 + this.decelerationTime.BaseValue;
+                    double t1 = accelerationTime;
+                    double t2 = t1 + traverseTime;
+                    double t3 = t2 + decelerationTime;
 
-                    double Apk = this.peakAcceleration.BaseValue;
-                    double Dpk = this.peakDeceleration.BaseValue;
+                    double Apk = peakAcceleration;
+                    double Dpk = peakDeceleration;
 
                     // Peak speed under a constant ramp is A·t1, for example 320 · 0.25 = 80.
                     double Vf2 = Apk * t1;
@@ -1255,14 +1268,14 @@ namespace Garvaren.MotorSizer
                     };
                     break;
                 case AccelerationProfile.Triangular:
-                    double t01 = this.accelerationTime.BaseValue / 2;
-                    t1 = this.accelerationTime.BaseValue;
-                    t2 = t1 + this.traverseTime.BaseValue;
-                    double t23= t2 + this.decelerationTime.BaseValue / 2;
-                    t3 = t2 + this.decelerationTime.BaseValue;
+                    double t01 = accelerationTime / 2;
+                    t1 = accelerationTime;
+                    t2 = t1 + traverseTime;
+                    double t23= t2 + decelerationTime / 2;
+                    t3 = t2 + decelerationTime;
 
-                    Apk = this.peakAcceleration.BaseValue;
-                    Dpk = this.peakDeceleration.BaseValue;
+                    Apk = peakAcceleration;
+                    Dpk = peakDeceleration;
 
                     // Am is the jerk, meaning the slope of the acceleration. It climbs to its peak
                     // in half of the ramp time, t1 / 2.
@@ -1314,15 +1327,15 @@ namespace Garvaren.MotorSizer
                     };
                     break;
                 case AccelerationProfile.Sinusoidal:
-                    t1 = this.accelerationTime.BaseValue;
-                    t2 = t1 + this.traverseTime.BaseValue;
-                    t3 = t2 + this.decelerationTime.BaseValue;
+                    t1 = accelerationTime;
+                    t2 = t1 + traverseTime;
+                    t3 = t2 + decelerationTime;
 
-                    Apk = this.peakAcceleration.BaseValue;
-                    Dpk = this.peakDeceleration.BaseValue;
+                    Apk = peakAcceleration;
+                    Dpk = peakDeceleration;
 
-                    Vf1 = this.maximumRotarySpeed.BaseValue;
-                    Vf2 = this.maximumRotarySpeed.BaseValue;
+                    Vf1 = maximumRotarySpeed;
+                    Vf2 = maximumRotarySpeed;
 
                     // Xf1 is the angle covered during the half-sine ramp.
                     Xf1 = Apk * Math.Pow(t1, 2) / Math.PI;
@@ -1360,7 +1373,7 @@ namespace Garvaren.MotorSizer
                     };
                     break;
                 default:
-                    throw new NotImplementedException(this.accelerationProfile + " plot is not implemented");
+                    throw new NotImplementedException(accelerationProfile + " plot is not implemented");
             }
 
             Unitable<AngleUnit> distance = new Unitable<AngleUnit>(0, distanceUnit);
@@ -1369,7 +1382,6 @@ namespace Garvaren.MotorSizer
             Unitable<TimeUnit> time = new Unitable<TimeUnit>(0, timeUnit);
 
             MotorSizerPlotData plotData = new MotorSizerPlotData(points, distanceUnit, speedUnit, accelerationUnit, timeUnit);
-            double totalMoveTime = this.totalMoveTime.BaseValue;
 
             // Samples run from t = 0 to t = totalMoveTime inclusive. For example, 5 points over
             // 2.5 s fall at 0, 0.625, 1.25, 1.875 and 2.5.

@@ -424,7 +424,14 @@ namespace Garvaren.MotorSizer {
         }
 
         public override MotorSizerPlotData GeneratePlot(int pointsPerMove, TimeUnit timeUnit) {
-            System.Collections.Generic.List<MoveData> moves = Moves;
+            return GeneratePlot(Moves, pointsPerMove, timeUnit);
+        }
+
+        /// <summary>
+        /// Joins the plots of rotary or ball-screw moves one after the other, in units chosen from
+        /// the moves' own.
+        /// </summary>
+        internal static MotorSizerPlotData GeneratePlot(System.Collections.Generic.List<MoveData> moves, int pointsPerMove, TimeUnit timeUnit) {
             AngleUnit[] distances = new AngleUnit[moves.Count];
             AngleUnit distanceUnit;
             AngularSpeedUnit[] speeds = new AngularSpeedUnit[moves.Count];
@@ -436,7 +443,7 @@ namespace Garvaren.MotorSizer {
 
             // set up unit selection
             for (int i = 0; i < moves.Count; i++) {
-                RotaryMoveData move = moves[i] as RotaryMoveData;
+                IRotaryPlotUnits move = moves[i] as IRotaryPlotUnits;
                 distances[i] = move.DistanceUnit;
                 speeds[i] = move.SpeedUnit;
                 accelerations[i] = move.AccelerationUnit;
@@ -452,7 +459,7 @@ namespace Garvaren.MotorSizer {
             }
 
             // Generate all moves
-            foreach (RotaryMoveData move in this.Nodes) {
+            foreach (MoveData move in moves) {
                 moveData.Add(move.GeneratePlot(pointsPerMove, distanceUnit, speedUnit, accelerationUnit, timeUnit));
             }
 
