@@ -339,8 +339,9 @@ namespace Garvaren.MotorSizer
             this.totalMoveTime.ValueChanged += this.calculateDutyCycle;
 
             // Every input, the profile and any parent or motor value recomputes all outputs, in
-            // the order in which they depend on each other.
-            foreach (IUnitableEmptiableWithEvents input in new IUnitableEmptiableWithEvents[] { accelerationTime, traverseTime, decelerationTime, dwellTime, loadMass, inclineAngle, travelLength, thrustForce, totalMoveTime })
+            // the order in which they depend on each other. The phase times sum the total move time
+            // before they recompute, so the total needs no hook of its own.
+            foreach (IUnitableEmptiableWithEvents input in new IUnitableEmptiableWithEvents[] { accelerationTime, traverseTime, decelerationTime, dwellTime, loadMass, inclineAngle, travelLength, thrustForce })
             {
                 input.ValueChanged += this.calculateOutputs;
             }
@@ -513,7 +514,7 @@ namespace Garvaren.MotorSizer
             // Thrust and the weight along the incline act at rest as well as in motion. While
             // moving, the static friction limit and the viscous friction at the peak linear speed
             // ω / (2π · pitch) add to them.
-            double holdingForce = thrustForce.BaseValue + Utilities.Sign(inclineAngle.BaseValue) * mass * 9.80665 * Math.Sin(inclineAngle.BaseValue);
+            double holdingForce = thrustForce.BaseValue + Utilities.Sign(inclineAngle.BaseValue) * mass * PhysicsConstants.g * Math.Sin(inclineAngle.BaseValue);
             setComputed(frictionTorque, (staticFriction + Parent.DynamicFrictionCoefficient.BaseValue * maximumRotarySpeed.BaseValue / radiansPerMeter) / radiansPerMeter, "FrictionTorque");
             setComputed(totalExternalTorque, holdingForce / radiansPerMeter + frictionTorque.BaseValue, "TotalExternalTorque");
 
