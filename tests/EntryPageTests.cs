@@ -266,5 +266,28 @@ namespace Garvaren.Tests
 			Assert.Equal(Shown(move.TraverseTime), this.Box("TraverseTime").Text);
 			Assert.Equal(Shown(move.TotalMoveTime), this.Box("TotalMoveTime").Text);
 		}
+
+		[Fact]
+		public void NameAndCommentReachOnlyTheShownNode()
+		{
+			// The main window shows one profile after another on this page.
+			LinearMoveData first = new LinearMoveData("Move 1");
+			LinearSequenceData sequence = this.Linear("X axis", first);
+			LinearMoveData second = new LinearMoveData("Move 2");
+			sequence.AddMove(second);
+			this.page.ShowPage(first);
+			this.page.HidePage();
+			this.page.ShowPage(second);
+
+			// Typed text is written when the boxes are validated, as on leaving them.
+			this.page.Controls.OfType<TextBox>().Single(t => !t.Multiline).Text = "Move B";
+			this.page.Controls.OfType<TextBox>().Single(t => t.Multiline).Text = "Second move";
+			this.form.ValidateChildren();
+			Assert.Equal("Move B", second.Name);
+			Assert.Equal("Second move", second.Comment);
+			Assert.Equal("Move 1", first.Name);
+			Assert.Equal("", first.Comment);
+		}
+
 	}
 }

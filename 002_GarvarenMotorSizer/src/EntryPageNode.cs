@@ -18,7 +18,7 @@ namespace Garvaren.MotorSizer
         #region Declarations
 
         private MotorSizerTreeNode nodeData;
-        private BindingSource bindingSource;
+        private BindingSource bindingSource = new BindingSource();
         // Labels, entries and choices made for the node shown; they are dropped at HidePage.
         private List<Control> nodeControls = new List<Control>();
         // The next free row of the input and the output column.
@@ -200,6 +200,9 @@ namespace Garvaren.MotorSizer
 
         private void clearNodeControls()
         {
+            // Under Mono a cleared binding stays hooked to its control's Validating and still
+            // writes into its node until its binding source is suspended.
+            bindingSource.SuspendBinding();
             nameTextBox.DataBindings.Clear();
             commentsTextBox.DataBindings.Clear();
             foreach (Control control in nodeControls)
