@@ -289,5 +289,25 @@ namespace Garvaren.Tests
 			Assert.Equal("", first.Comment);
 		}
 
+		[Fact]
+		public void NegativesAreRefusedButWhereAValueIsSigned()
+		{
+			BallScrewSequenceData sequence = new BallScrewSequenceData("Z axis");
+			sequence.Motor.Motor = this.motors.Rotary[0];
+			BallScrewMoveData move = new BallScrewMoveData("Lift 1");
+			sequence.AddMove(move);
+			this.page.ShowPage(sequence);
+			double efficiency = sequence.MechanicalEfficiency.UserValue;
+			this.Enter("MechanicalEfficiency", "-90");
+			Assert.Equal(efficiency, sequence.MechanicalEfficiency.UserValue);
+			Assert.Equal(Shown(sequence.MechanicalEfficiency), this.Box("MechanicalEfficiency").Text);
+
+			this.page.ShowPage(move);
+			double mass = move.LoadMass.UserValue;
+			this.Enter("LoadMass", "-5");
+			this.Enter("InclineAngle", "-30");
+			Assert.Equal(mass, move.LoadMass.UserValue);
+			Assert.Equal(-30, move.InclineAngle.UserValue, 9);
+		}
 	}
 }

@@ -125,7 +125,9 @@ namespace Garvaren.MotorSizer
                 if (typeof(IUnitableEmptiableWithEvents).IsAssignableFrom(property.PropertyType))
                 {
                     TypedEntryControl entry = new TypedEntryControl();
-                    entry.AllowNegatives = true;
+                    // As on the sequence pages, a negative is taken only where a value is signed:
+                    // temperatures, the incline and thrusts. Computed values are never typed in.
+                    entry.AllowNegatives = Regex.IsMatch(property.Name, "Temperature|Incline|Thrust");
                     entry.Size = new Size(176, 21);
                     entry.DataBindings.Add(new Binding("Value", bindingSource, property.Name, true));
                     addRow(((IUnitableEmptiableWithEvents)property.GetValue(nodeData, null)).UserEnterable ? 0 : 1,
