@@ -139,8 +139,9 @@ namespace Garvaren.MotorSizer
 		private void menu_DropDownOpening(object sender, EventArgs e)
 		{
 			bool content = this.sequenceExplorer.IsContent();
-			this.printToolStripMenuItem.Enabled = this.shownPage != null;
-			this.printPreviewToolStripMenuItem.Enabled = this.shownPage != null;
+			// The node page has nothing to print.
+			this.printToolStripMenuItem.Enabled = this.shownPage != null && this.shownPage != this.entryPageNode;
+			this.printPreviewToolStripMenuItem.Enabled = this.shownPage != null && this.shownPage != this.entryPageNode;
 			this.cutToolStripMenuItem.Enabled = content;
 			this.copyToolStripMenuItem.Enabled = content;
 			this.pasteToolStripMenuItem.Enabled = this.sequenceExplorer.CanPaste();
@@ -174,7 +175,10 @@ namespace Garvaren.MotorSizer
 		private void printToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			this.EndEdit();
-			if (this.shownPage != null && this.printDialog.ShowDialog(this) == DialogResult.OK)
+			// Under Mono each dialog leaves its print controller on the shared document, and the
+			// next dialog prints through it, so each command starts again from the standard one.
+			this.printDocument.PrintController = new StandardPrintController();
+			if (this.shownPage != null && this.shownPage != this.entryPageNode && this.printDialog.ShowDialog(this) == DialogResult.OK)
 			{
 				this.printDocument.Print();
 			}
@@ -183,6 +187,7 @@ namespace Garvaren.MotorSizer
 		private void printPreviewToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			this.EndEdit();
+			this.printDocument.PrintController = new StandardPrintController();
 			if (this.shownPage != null)
 			{
 				this.printPreviewDialog.ShowDialog(this);
