@@ -45,8 +45,9 @@ namespace Garvaren.Tests
 			project.Save(this.file);
 
 			// The window is the only form that shows: a message about the file would block here.
+			// The answering timer is due before the events are pumped, so it sees the shown window.
 			this.form = new MainForm(new[] { this.file });
-			List<string> shown = Dialogs.Answer(() => { this.form.Show(); Application.DoEvents(); }, f => { if (f != this.form) f.Close(); });
+			List<string> shown = Dialogs.Answer(() => { this.form.Show(); System.Threading.Thread.Sleep(100); Application.DoEvents(); }, f => { if (f != this.form) f.Close(); });
 			Assert.Equal(new[] { this.form.Text }, shown);
 		}
 
