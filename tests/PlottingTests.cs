@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
+using System.Windows.Forms;
 using Garvaren.Common.Plotting;
 using Garvaren.MotorSizer;
 using Xunit;
@@ -9,8 +10,8 @@ namespace Garvaren.Tests
 {
 	/// <summary>
 	/// Tests of the plotting library's jobs for the program: plots added to a PlotArea with their
-	/// bounds and scaling, and the drawing of each ConditionalPlotAction; and the plots of a
-	/// ball-screw profile and sequence.
+	/// bounds and scaling, the drawing of each ConditionalPlotAction, and zooming with the mouse;
+	/// and the plots of a ball-screw profile and sequence.
 	/// </summary>
 	public class PlottingTests
 	{
@@ -20,6 +21,34 @@ namespace Garvaren.Tests
 		private static PlotData Data(double[] x, double[] y)
 		{
 			return new PlotData(x, y, "Time", "Accel.", "", "", new Unit("s", 1), new Unit("m/s", 1), Color.Navy, true, false, null, false, null, null);
+		}
+
+		/// <summary>
+		/// Shows the plots on the form in a PlotArea with zoom mode on.
+		/// </summary>
+		private static PlotArea ZoomingPlotArea(Form form, params PlotData[] plotDatas)
+		{
+			PlotArea plotArea = new PlotArea();
+			plotArea.Dock = DockStyle.Fill;
+			form.ClientSize = new Size(600, 500);
+			form.Controls.Add(plotArea);
+			plotArea.AddRange(plotDatas);
+			plotArea.ZoomMode = true;
+			form.Show();
+			return plotArea;
+		}
+
+		/// <summary>
+		/// Drags with the left button across the plot from X from to X to, with one move, as a
+		/// plot passes the mouse on to its PlotArea.
+		/// </summary>
+		private static void Drag(Plot plot, double from, double to)
+		{
+			Point press = plot.PlotPointToPoint(new PlotPoint(0, from, 0, null)) + new Size(plot.Location);
+			Point release = plot.PlotPointToPoint(new PlotPoint(0, to, 0, null)) + new Size(plot.Location);
+			plot.Parent.callMouseDown(new MouseEventArgs(MouseButtons.Left, 1, press.X, press.Y, 0));
+			plot.Parent.callMouseMove(new MouseEventArgs(MouseButtons.Left, 0, release.X, release.Y, 0));
+			plot.Parent.callMouseUp(new MouseEventArgs(MouseButtons.Left, 1, release.X, release.Y, 0));
 		}
 
 		[Fact]
@@ -124,6 +153,39 @@ namespace Garvaren.Tests
 			Assert.Equal(7200, plot.DistanceData[101], 6);
 			Assert.Equal(10800, plot.DistanceData[201], 6);
 			Assert.Equal(second.MaximumRotarySpeed.Value, plot.SpeedData.Skip(101).Max(), 9);
+		}
+
+		[Fact]
+		public void ZoomDragZoomsFromThePressedToTheReleasedX()
+		{
+			using (Form form = new Form())
+			{
+				PlotArea plotArea = ZoomingPlotArea(form, Data(new double[] { 0, 1, 2, 3, 4 }, new double[] { 5, 20, 10, 15, 0 }));
+				Drag(plotArea[0], 1, 3);
+
+				// Zoom mode takes X at the pixel, which is within 0.005 of X here.
+				Assert.Equal(1, plotArea[0].ViewBounds.XMin, 2);
+				Assert.Equal(3, plotArea[0].ViewBounds.XMax, 2);
+			}
+		}
+
+		[Fact]
+		public void ZoomOutShowsAgainThePlotsTheZoomHid()
+		{
+			using (Form form = new Form())
+			{
+				PlotData circle = new PlotData(new double[] { 1, 0, -1, 0 }, new double[] { 0, 1, 0, -1 }, "X", "Y", "", "", new Unit("m", 1), new Unit("m", 1), Color.Green, true, false, null, true, null, null);
+				PlotData hiddenByCaller = new PlotData(new double[] { 2, 0, -2 }, new double[] { 0, 2, 0 }, "X", "Y", "", "", new Unit("m", 1), new Unit("m", 1), Color.Red, true, false, null, true, null, null);
+				PlotArea plotArea = ZoomingPlotArea(form, Data(new double[] { 0, 1, 2, 3, 4 }, new double[] { 5, 20, 10, 15, 0 }), circle, hiddenByCaller);
+				plotArea[hiddenByCaller].Visible = false;
+				// A zoom on the 1D plot hides the 2D plots.
+				Drag(plotArea[0], 1, 3);
+				Assert.False(plotArea[circle].Visible);
+
+				plotArea.ZoomOut();
+				Assert.True(plotArea[circle].Visible);
+				Assert.False(plotArea[hiddenByCaller].Visible);
+			}
 		}
 	}
 }

@@ -80,9 +80,9 @@ namespace Garvaren.Common.Plotting
 		private Size minPlotSize = new Size(425, 50);
 
 		/// <summary>
-		/// Plots that were already hidden when a zoom hid the others.
+		/// Plots that a zoom hid; zooming out to the default range shows them again.
 		/// </summary>
-		private List<Plot> alreadyHidden = new List<Plot>();
+		private List<Plot> hiddenByZoom = new List<Plot>();
 
 		/// <summary>
 		/// Initializes a new instance of PlotArea.
@@ -542,7 +542,10 @@ namespace Garvaren.Common.Plotting
 					// starts no drag.
 					if (e.Button != MouseButtons.Right &&
 					    ((Control.ModifierKeys & Keys.Shift) != Keys.Shift))
+					{
 						currentlyDragging = Dragging.Zoom;
+						HandleSelection(e, GetPlotFromMouseEventArgs(e));
+					}
 				}
 				else
 				{
@@ -634,6 +637,10 @@ namespace Garvaren.Common.Plotting
 						ZoomIn(leftSelected, rightSelected);
 					else
 					{
+						// Under Mono a release without motion comes in the coordinates of the plot
+						// that got the press, so the position is taken in this control's own.
+						Point location = PointToClient(MousePosition);
+						e = new MouseEventArgs(e.Button, e.Clicks, location.X, location.Y, e.Delta);
 						Plot selectedPlot = GetPlotFromMouseEventArgs(e);
 						if (selectedPlot != null)
 							ZoomIn(selectedPlot, e.Location);
@@ -1132,12 +1139,20 @@ namespace Garvaren.Common.Plotting
 					mouseLoc.Y = rectPlot.Bottom;
 			}
 
-			// With a shared axis the selection line spans from the first plot to the last, so the
-			// redraw strip must cover all of them.
+			// With a shared axis the selection line spans the visible 1D plots, so the redraw
+			// strip must cover all of them.
 			if (!axisPerPlot)
 			{
-				top = plots[0].RectPlot.Top + plots[0].Top;
-				bottom = plots[plots.Count - 1].RectPlot.Bottom + plots[plots.Count - 1].Top;
+				top = int.MaxValue;
+				bottom = int.MinValue;
+				foreach (Plot thisPlot in plots)
+				{
+					if (thisPlot.Visible && thisPlot is Plot1D)
+					{
+						top = Math.Min(top, thisPlot.RectPlot.Top + thisPlot.Top);
+						bottom = Math.Max(bottom, thisPlot.RectPlot.Bottom + thisPlot.Top);
+					}
+				}
 			}
 
 			try
@@ -1284,8 +1299,17 @@ namespace Garvaren.Common.Plotting
 				using (Brush rightBrush = new SolidBrush(rightLineColor))
 				{
 					int x1 = 0, x2 = 0, y1 = 0, y2 = 0;
-					int top = GetTop(plots[0]);
-					int bottom = GetBottom(plots[plots.Count - 1]);
+					// With a shared axis a 1D selection line spans the visible 1D plots.
+					int top = int.MaxValue;
+					int bottom = int.MinValue;
+					foreach (Plot thisPlot in plots)
+					{
+						if (thisPlot.Visible && thisPlot is Plot1D)
+						{
+							top = Math.Min(top, GetTop(thisPlot));
+							bottom = Math.Max(bottom, GetBottom(thisPlot));
+						}
+					}
 
 					if (leftSelected != null)
 					{
@@ -1455,8 +1479,8 @@ namespace Garvaren.Common.Plotting
 				return;
 
 			Plot plot = leftBound.Plot;
-			// Other plots are hidden only when zooming from the full X range, so repeated zooms do
-			// not overwrite the record in alreadyHidden.
+			// Other plots are hidden only when zooming from the full X range; a further zoom finds
+			// them hidden already.
 			if (plot.ViewBounds.XMin == plot.DefaultViewBounds.XMin &&
 			    plot.ViewBounds.XMax == plot.DefaultViewBounds.XMax)
 				HideOtherPlots(plot);
@@ -1492,7 +1516,6 @@ namespace Garvaren.Common.Plotting
 
 		private void HideOtherPlots(Plot thisPlot)
 		{
-			alreadyHidden.Clear();
 			foreach (Plot plot in plots)
 			{
 				// A zoomed 2D plot hides every other plot. A zoomed 1D plot hides the 2D plots,
@@ -1502,25 +1525,22 @@ namespace Garvaren.Common.Plotting
 					(thisPlot is Plot2D && 
 					(plot is Plot1D || plot != thisPlot)))
 				{
-					// Plots the user had already hidden are recorded so ShowAllPlots leaves them
-					// hidden after zooming out.
-					if (!plot.Visible)
-						alreadyHidden.Add(plot);
-					else
+					// Only the plots hidden here are recorded, so ShowAllPlots leaves the ones the
+					// caller had hidden, and a plot an earlier zoom hid stays recorded.
+					if (plot.Visible)
+					{
+						hiddenByZoom.Add(plot);
 						plot.Visible = false;
+					}
 				}
 			}
 		}
 
 		private void ShowAllPlots()
 		{
-			foreach (Plot thisPlot in plots)
-			{
-				if (!thisPlot.Visible && 
-						!alreadyHidden.Contains(thisPlot))
-					thisPlot.Visible = true;
-			}
-			alreadyHidden.Clear();
+			foreach (Plot thisPlot in hiddenByZoom)
+				thisPlot.Visible = true;
+			hiddenByZoom.Clear();
 		}
 
 		/// <summary>
@@ -1554,10 +1574,6 @@ namespace Garvaren.Common.Plotting
 				if (allTheWay)
 				{
 					plot.ViewBounds = plot.DefaultViewBounds;
-					xMin = plot.ViewBounds.XMin;
-					xMax = plot.ViewBounds.XMax;
-					yMin = plot.ViewBounds.YMin;
-					yMax = plot.ViewBounds.YMax;
 				}
 				else
 				{
@@ -1609,10 +1625,11 @@ namespace Garvaren.Common.Plotting
 				}
 			}
 
-			// In the step branch, viewBounds holds the defaults of the last plot examined; the
-			// plots hidden by the first zoom come back once the range reaches it.
-			if (xMin == viewBounds.XMin && xMax == viewBounds.XMax &&
-				yMin == viewBounds.YMin && yMax == viewBounds.YMax)
+			// A zoom hides the other plots when it starts from the full X range, so they come back
+			// once the X range is at the defaults again. viewBounds holds the defaults of the last
+			// plot examined, whose X range all visible 1D plots share; Y is left out, as the Y
+			// range of a 1D plot follows its data.
+			if (allTheWay || (xMin == viewBounds.XMin && xMax == viewBounds.XMax))
 				ShowAllPlots();
 			leftSelected = null;
 			rightSelected = null;
