@@ -163,6 +163,25 @@ namespace Garvaren.Tests
 			Assert.Equal(42, ((LinearMoveData)copy.Moves.Single()).TravelLength.UserValue);
 		}
 
+		[Fact]
+		public void DraggedRotaryAndBallScrewProfilesCopyTheirInputs()
+		{
+			SequenceData rotary = this.explorer.AddSequence(MovementType.Rotary);
+			SequenceData rotaryTarget = this.explorer.AddSequence(MovementType.Rotary);
+			SequenceData screw = this.explorer.AddSequence(MovementType.BallScrew);
+			SequenceData screwTarget = this.explorer.AddSequence(MovementType.BallScrew);
+			RotaryMoveData turn = (RotaryMoveData)rotary.Moves[0];
+			BallScrewMoveData lift = (BallScrewMoveData)screw.Moves[0];
+			turn.TravelLength.UserValue = 45;
+			lift.TravelLength.UserValue = 42;
+
+			// Dropped on another sequence of its kind, the copy holds the entered values.
+			Assert.Equal(DragDropEffects.Copy, this.Drag(turn, rotaryTarget, true));
+			Assert.Equal(45, ((RotaryMoveData)rotaryTarget.Moves[1]).TravelLength.UserValue);
+			Assert.Equal(DragDropEffects.Copy, this.Drag(lift, screwTarget, true));
+			Assert.Equal(42, ((BallScrewMoveData)screwTarget.Moves[1]).TravelLength.UserValue);
+		}
+
 		/// <summary>
 		/// Presses the mouse button in the middle of the rectangle of the tree's client area.
 		/// </summary>

@@ -655,7 +655,7 @@ namespace Garvaren.MotorSizer
 
             foreach (var unitableProperty in this.GetType().GetProperties())
             {
-                if (unitableProperty.PropertyType == typeof(IUnitableEmptiableWithEvents))
+                if (typeof(IUnitableEmptiableWithEvents).IsAssignableFrom(unitableProperty.PropertyType))
                 {
                     var cloneUnitableProperty = unitableProperty.GetValue(newMove, null) as IUnitableEmptiableWithEvents;
                     var thisUnitableProperty = unitableProperty.GetValue(this, null) as IUnitableEmptiableWithEvents;

@@ -1544,9 +1544,7 @@ namespace Garvaren.MotorSizer
             RotaryMoveData moveData = new RotaryMoveData(this.Name);
             foreach (var property in this.GetType().GetProperties())
             {
-                // Only properties whose declared type is exactly IUnitableEmptiableWithEvents are
-                // visited here.
-                if (property.PropertyType == typeof(IUnitableEmptiableWithEvents))
+                if (typeof(IUnitableEmptiableWithEvents).IsAssignableFrom(property.PropertyType))
                 {
                     IUnitableEmptiableWithEvents destination = property.GetValue(moveData, null) as IUnitableEmptiableWithEvents;
                     IUnitableEmptiableWithEvents source = property.GetValue(this, null) as IUnitableEmptiableWithEvents;
