@@ -230,6 +230,52 @@ namespace Garvaren.Tests
 			Assert.Equal(240.0, mine.Linear.FindByName("GLM-80").PeakForce);
 		}
 
+		[Fact]
+		public void CarryingAxisFollowsTheMassOfItsStackedAxis()
+		{
+			Motors motors = LoadMotors();
+			ProjectData project = new ProjectData("Stack");
+			LinearSequenceData x = new LinearSequenceData("X axis");
+			LinearSequenceData y = new LinearSequenceData("Y axis");
+			RotarySequenceData spindle = new RotarySequenceData("Spindle");
+			BallScrewSequenceData z = new BallScrewSequenceData("Z axis");
+			foreach (SequenceData sequence in new SequenceData[] { x, y, spindle, z })
+			{
+				project.Nodes.Add(sequence);
+			}
+			x.Motor.Stage = motors.LinearStage.FindByName("GLS-300-2");
+			x.Motor.Motor = motors.Linear.FindByName("GLM-160");
+			x.AddMove(new LinearMoveData("Move"));
+			y.AddMove(new LinearMoveData("Move"));
+			spindle.Motor.Stage = motors.RotaryStage.FindByName("GRS-150");
+			z.Motor.Stage = motors.BallScrewStage.FindByName("GBS-200");
+			x.StackedAxis = y;
+
+			// X carries Y's stage of 9 kg and its load, through a change of either.
+			y.Motor.Stage = motors.LinearStage.FindByName("GLS-100");
+			Assert.Equal(9.25, x.StackedAxisMass.BaseValue, 9);
+			((LinearMoveData)y.Moves[0]).LoadMass.UserValue = 1.5;
+			Assert.Equal(10.5, x.StackedAxisMass.BaseValue, 9);
+
+			// None carries nothing; a rotary or ball-screw axis carries its stage.
+			x.StackedAxis = SequenceData.None;
+			Assert.Equal(0, x.StackedAxisMass.BaseValue);
+			x.StackedAxis = spindle;
+			Assert.Equal(7.5, x.StackedAxisMass.BaseValue, 9);
+			x.StackedAxis = z;
+			Assert.Equal(6.5, x.StackedAxisMass.BaseValue, 9);
+
+			// The opened project sizes X as before it was saved.
+			x.StackedAxis = y;
+			double force = ((LinearMoveData)x.Moves[0]).PeakAccelerationForce.BaseValue;
+			project.Save(this.file);
+			ProjectData loaded = null;
+			Assert.Empty(Dialogs.Answer(() => loaded = ProjectData.Load(this.file, motors), f => f.Close()));
+			LinearSequenceData xAfter = (LinearSequenceData)loaded.Sequences[0];
+			Assert.Equal(10.5, xAfter.StackedAxisMass.BaseValue, 9);
+			Assert.Equal(force, ((LinearMoveData)xAfter.Moves[0]).PeakAccelerationForce.BaseValue, 9);
+		}
+
 		/// <summary>
 		/// Opens the file into a fresh copy of the shipped database, answering the one
 		/// CompareMotorForm that it asks, about GLM-80, with the named button.

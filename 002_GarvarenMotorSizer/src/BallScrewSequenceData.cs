@@ -352,6 +352,7 @@ namespace Garvaren.MotorSizer
 
             this.sequencesChanged += new MethodInvoker(checkMotorValid);
             this.Motor.PropertyChanged += new PropertyChangedEventHandler(Motor_PropertyChanged);
+            this.Motor.StageMass.ValueChanged += new MethodInvoker(calculateTotalMass);
         }
 
         private void calculateTotalSequenceTime()
@@ -452,6 +453,12 @@ namespace Garvaren.MotorSizer
                 finalCoilTemperature.BaseValue = ambientTemperature.BaseValue + currentMotor.ThermalResistance.BaseValue * Math.Pow(totalRmsTorque.BaseValue / currentMotor.MotorConstant.BaseValue, 2);
                 OnPropertyChanged(new PropertyChangedEventArgs("FinalCoilTemperature"));
             }
+        }
+
+        private void calculateTotalMass()
+        {
+            totalMass.BaseValue = currentMotor.StageMass.BaseValue;
+            OnPropertyChanged(new PropertyChangedEventArgs("TotalMass"));
         }
 
         #region Members added for xml file format

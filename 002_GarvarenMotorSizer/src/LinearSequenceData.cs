@@ -385,10 +385,11 @@ namespace Garvaren.MotorSizer
 			sequencesChanged += checkMotorValid;
 			Motor.PropertyChanged += new PropertyChangedEventHandler(Motor_PropertyChanged);
 
-			// The stacked axis mass feeds the total mass, so any change to the axis updates the
-			// total.
+			// The carried mass follows any change to the stacked axis, and the total mass follows
+			// the stage and coil masses it is computed from.
 			this.StackedAxisChanged += new MethodInvoker(calculateStackedAxisMass);
-			this.stackedAxisMass.ValueChanged += new MethodInvoker(calculateTotalMass);
+			Motor.StageMass.ValueChanged += new MethodInvoker(calculateTotalMass);
+			Motor.CoilMass.ValueChanged += new MethodInvoker(calculateTotalMass);
 
 			sequencesChanged += calculateTotalMass;
 			#endregion
@@ -547,8 +548,8 @@ namespace Garvaren.MotorSizer
 
 		private void calculateStackedAxisMass()
 		{
-			// A null axis counts as zero carried mass.
-			if (this.stackedAxis == null)
+			// None carries no mass.
+			if (this.stackedAxis == SequenceData.None)
 			{
 				this.stackedAxisMass.BaseValue = 0;
 				return;
@@ -576,6 +577,7 @@ namespace Garvaren.MotorSizer
 			totalMass /= moves.Count;
 
 			this.totalMass.BaseValue = stageMass + totalMass;
+			OnPropertyChanged(new PropertyChangedEventArgs("TotalMass"));
 		}
 		#endregion
 		#region main functions
@@ -603,6 +605,7 @@ namespace Garvaren.MotorSizer
 				move.PeakCurrent.ValueChanged += new MethodInvoker(calculatePeakCurrent);
 				move.TotalMoveTime.ValueChanged += new MethodInvoker(calculateTotalSequenceTime);
 				move.FinalCoilTemperature.ValueChanged += new MethodInvoker(calculateFinalCoilTemperature);
+				move.LoadMass.ValueChanged += new MethodInvoker(calculateTotalMass);
 				move.MotorValidChanged += new MethodInvoker(checkMotorValid);
 
 				// Adding a move changes every aggregate, so all the calculations are run again at
@@ -634,6 +637,7 @@ namespace Garvaren.MotorSizer
 				move.PeakCurrent.ValueChanged -= new MethodInvoker(calculatePeakCurrent);
 				move.TotalMoveTime.ValueChanged -= new MethodInvoker(calculateTotalSequenceTime);
 				move.FinalCoilTemperature.ValueChanged -= new MethodInvoker(calculateFinalCoilTemperature);
+				move.LoadMass.ValueChanged -= new MethodInvoker(calculateTotalMass);
 				move.MotorValidChanged -= new MethodInvoker(checkMotorValid);
 				
 				// Totals are recalculated after the move is gone, so it is excluded from them.

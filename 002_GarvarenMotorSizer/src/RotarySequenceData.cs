@@ -233,6 +233,7 @@ namespace Garvaren.MotorSizer {
 
             this.sequencesChanged += new MethodInvoker(checkMotorValid);
             this.Motor.PropertyChanged += new PropertyChangedEventHandler(Motor_PropertyChanged);
+            this.Motor.StageMass.ValueChanged += new MethodInvoker(calculateTotalMass);
 
 
             #endregion
@@ -367,6 +368,7 @@ namespace Garvaren.MotorSizer {
         }
         private void calculateTotalMass() {
             totalMass.BaseValue = currentMotor.StageMass.BaseValue;
+            this.OnPropertyChanged(new PropertyChangedEventArgs("TotalMass"));
         }
         #endregion
 
