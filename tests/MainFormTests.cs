@@ -153,6 +153,39 @@ namespace Garvaren.Tests
 			Assert.Equal("20", ambient.Controls.OfType<TextBox>().First().Text);
 		}
 
+		[Fact]
+		public void CancelledOpenAtStartStartsANewProject()
+		{
+			// The file holds a GLM-80 that differs from the database, so opening it asks; Cancel
+			// stops the load.
+			Motors theirs = ProjectFileTests.LoadMotors();
+			theirs.Linear.FindByName("GLM-80")["PeakForce"] = 999.0;
+			theirs.Linear.FindByName("GLM-80").LastModified = new DateTime(2025, 1, 2);
+			ProjectData project = new ProjectData("Shared");
+			LinearSequenceData sequence = new LinearSequenceData("X axis");
+			project.Nodes.Add(sequence);
+			sequence.Motor.Motor = theirs.Linear.FindByName("GLM-80");
+			project.Save(this.file);
+
+			using (MainForm form = new MainForm(new[] { this.file }))
+			{
+				Dialogs.Answer(() => { form.Show(); Application.DoEvents(); }, f =>
+				{
+					if (f is CompareMotorForm)
+					{
+						((Button)f.Controls.Find("cancelButton", true).Single()).PerformClick();
+					}
+					else if (f != form)
+					{
+						f.Close();
+					}
+				});
+				// Insert > Sequence adds to the new project, whose sequence shows as the selection.
+				SequenceData added = form.sequenceExplorer.AddSequence(MovementType.Linear);
+				Assert.Same(added, form.sequenceExplorer.SelectedNode);
+			}
+		}
+
 		private void ClickMenuItem(string name)
 		{
 			((ToolStripMenuItem)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this.form)).PerformClick();

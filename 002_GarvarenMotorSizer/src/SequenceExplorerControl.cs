@@ -703,8 +703,7 @@ namespace Garvaren.MotorSizer
 				// is caught below and reported instead of thrown.
 				ProjectData pd = ProjectData.Load(fileName, ((MainForm)this.ParentForm).motorsDataSet);
 
-                // A null result leaves the current project in place, yet the method still reports
-                // success.
+                // A null result leaves the current project in place and reports failure.
                 if (pd != null) 
                 {
                     this.sequenceTree.Nodes.Clear();
@@ -719,6 +718,7 @@ namespace Garvaren.MotorSizer
                     {
                         projectNode.Sequences[0].Selected = true;
                     }
+                    return true;
                 }
 			}
 			catch (Exception e)
@@ -726,7 +726,7 @@ namespace Garvaren.MotorSizer
 				MessageBox.Show("An error occured loading the file: " + e.Message);
                 return false;
 			}
-            return true;
+            return false;
 		}
 
         public void Cut()
