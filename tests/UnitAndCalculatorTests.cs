@@ -85,13 +85,12 @@ namespace Garvaren.Tests
 
 		/// <summary>
 		/// The plot window names each axis after the unit the sequence's plot chose among its
-		/// moves' units, the largest or the smallest as the setting says. A sequence's time axis is
-		/// in minutes (SequenceData.GeneratePlot without a time unit).
+		/// moves' units, the largest or the smallest as the setting says, the time axis too.
 		/// </summary>
 		[Theory]
-		[InlineData(PlotWhichUnit.MaximumSelectedUnit, "rev", "rpm", "rad/s^2")]
-		[InlineData(PlotWhichUnit.MinimumSelectedUnit, "deg", "deg/s", "deg/s^2")]
-		public void PlotWindowNamesAxesAfterTheSequencesUnits(PlotWhichUnit which, string distance, string speed, string acceleration)
+		[InlineData(PlotWhichUnit.MaximumSelectedUnit, "s", "rev", "rpm", "rad/s^2")]
+		[InlineData(PlotWhichUnit.MinimumSelectedUnit, "ms", "deg", "deg/s", "deg/s^2")]
+		public void PlotWindowNamesAxesAfterTheSequencesUnits(PlotWhichUnit which, string time, string distance, string speed, string acceleration)
 		{
 			Settings settings = Settings.Default;
 			PlotWhichUnit saved = settings.UseWhichUnitForPlots;
@@ -103,7 +102,9 @@ namespace Garvaren.Tests
 				RotaryMoveData second = new RotaryMoveData("Second");
 				sequence.AddMove(first);
 				sequence.AddMove(second);
-				// Degrees, degrees per second and per second squared are the default units.
+				// Milliseconds, degrees, degrees per second and per second squared are the default
+				// units.
+				first.DwellTime.Unit = TimeUnit.Seconds;
 				second.TravelLength.Unit = AngleUnit.Revolutions;
 				first.MaximumRotarySpeed.Unit = AngularSpeedUnit.RPMs;
 				second.PeakOverallAcceleration.Unit = AngularAccelerationUnit.RadiansPerSecond2;
@@ -112,7 +113,7 @@ namespace Garvaren.Tests
 				{
 					PlotArea plotArea = form.PlotArea;
 					Assert.Equal(3, plotArea.Count);
-					Assert.Equal(new[] { "min", "min", "min" }, plotArea.Select(p => p.PlotData.XUnits.Name));
+					Assert.Equal(new[] { time, time, time }, plotArea.Select(p => p.PlotData.XUnits.Name));
 					Assert.Equal(new[] { acceleration, speed, distance }, plotArea.Select(p => p.PlotData[0].YUnits.Name));
 				}
 			}

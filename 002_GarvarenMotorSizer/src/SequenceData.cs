@@ -740,8 +740,8 @@ namespace Garvaren.MotorSizer
 
         public MotorSizerPlotData GeneratePlot(int pointsPerMove)
         {
-            // Without a time unit, the plot uses minutes.
-            return this.GeneratePlot(pointsPerMove, TimeUnit.Minutes);
+            // A negative time unit is no override, so the plot picks it from the moves.
+            return this.GeneratePlot(pointsPerMove, (TimeUnit)(-1));
         }
 
         /// <summary>
