@@ -134,5 +134,32 @@ namespace Garvaren.Tests
 			// With no units the first declared one is returned.
 			Assert.Equal(TimeUnit.Seconds, UnitConverter.GetExtremeUnit<TimeUnit>(PlotWhichUnit.MaximumSelectedUnit));
 		}
+
+		/// <summary>
+		/// With peak speed to be calculated, 120 mm at 0.32 m/s² in 1500 ms (constant ramps) needs
+		/// 0.1014 m/s, whose phases take the 1500 ms; in 1000 ms no speed fits and OK is disabled.
+		/// </summary>
+		[Fact]
+		public void MoveCalculatorFindsTheSpeedThatTakesTheEnteredTime()
+		{
+			LinearSequenceData sequence = new LinearSequenceData("Sequence");
+			LinearMoveData move = new LinearMoveData("Move");
+			sequence.AddMove(move);
+			using (MoveCalculator calculator = new MoveCalculator(move))
+			{
+				calculator.Show();
+				((RadioButton)calculator.Controls.Find("velocityRadioButton", true).Single()).Checked = true;
+				((ComboBox)calculator.Controls.Find("accelerationTypeComboBox", true).Single()).SelectedItem = AccelerationProfile.Constant;
+				Entry(calculator, "distanceEntry").BaseValue = 0.12;
+				Entry(calculator, "accelerationEntry").BaseValue = 0.32;
+				Entry(calculator, "timeEntry").BaseValue = 1.5;
+				Button ok = (Button)calculator.Controls.Find("okButton", true).Single();
+				Assert.Equal(0.1014, Entry(calculator, "velocityEntry").BaseValue, 4);
+				Assert.Equal(1.5, 2 * Entry(calculator, "accelerationTimeEntry").BaseValue + Entry(calculator, "traverseTimeEntry").BaseValue, 9);
+				Assert.True(ok.Enabled);
+				Entry(calculator, "timeEntry").BaseValue = 1;
+				Assert.False(ok.Enabled);
+			}
+		}
 	}
 }

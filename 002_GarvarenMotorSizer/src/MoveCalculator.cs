@@ -209,7 +209,9 @@ namespace Garvaren.MotorSizer
 			}
 			else if (velocityRadioButton.Checked)
 			{
-				velocityEntry.BaseValue = distanceEntry.BaseValue / (timeEntry.BaseValue - accelCountConstant * velocityEntry.BaseValue / 2 / accelerationEntry.BaseValue);
+				// The smaller root of d = v*(t - k*v/(2a)). Example: d=2.5, a=2, t=3, k=2 gives v=1.
+				// Where t² < 2kd/a no speed fits, and v is NaN.
+				velocityEntry.BaseValue = accelerationEntry.BaseValue * (timeEntry.BaseValue - Math.Sqrt(timeEntry.BaseValue * timeEntry.BaseValue - 2 * accelCountConstant * distanceEntry.BaseValue / accelerationEntry.BaseValue)) / accelCountConstant;
 			}
 			else if (accelerationRadioButton.Checked)
 			{
@@ -230,9 +232,9 @@ namespace Garvaren.MotorSizer
 				timeEntry.BaseValue = (2 * accelerationTimeEntry.BaseValue + traverseTimeEntry.BaseValue);
 			}
 
-			// A negative traverse means peak speed cannot be reached within the distance, so OK
-			// stays disabled until the inputs change.
-			if (traverseTimeEntry.BaseValue < 0)
+			// A negative traverse means peak speed cannot be reached within the distance, and a
+			// NaN one that no speed fits; either way OK stays disabled until the inputs change.
+			if (!(traverseTimeEntry.BaseValue >= 0))
 			{
 				if (whatChanged != null)
 				{
