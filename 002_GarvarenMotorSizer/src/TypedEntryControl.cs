@@ -478,6 +478,8 @@ namespace Garvaren.MotorSizer
             this.valueTextBox.Leave += new EventHandler(this.valueTextBox_Leave);
             this.valueTextBox.KeyUp += new KeyEventHandler(this.valueTextBox_KeyUp);
             this.valueTextBox.KeyDown += new KeyEventHandler(this.valueTextBox_KeyDown);
+            this.valueTextBox.MouseDown += new MouseEventHandler(this.valueTextBox_MouseDown);
+            this.valueTextBox.MouseUp += new MouseEventHandler(this.valueTextBox_MouseUp);
             // 
             // afterKeyPressTimer
             // 
