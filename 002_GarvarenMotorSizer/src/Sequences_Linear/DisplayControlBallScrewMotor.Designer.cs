@@ -411,6 +411,7 @@ namespace Garvaren.MotorSizer.Sequences_Linear
             this.carriageMassEntry.BackColor = System.Drawing.Color.Transparent;
 
             this.carriageMassEntry.BaseValue = 0D;
+            this.carriageMassEntry.DataBindings.Add(new System.Windows.Forms.Binding("Value", motorDataBindingSource, "CarriageMass", true));
             this.carriageMassEntry.Location = new System.Drawing.Point(104, 196);
             this.carriageMassEntry.MakeReadOnly = false;
             this.carriageMassEntry.Name = "carriageMassEntry";
