@@ -186,6 +186,35 @@ namespace Garvaren.Tests
 			}
 		}
 
+		[Fact]
+		public void DeletingTheLastProfileLeavesTheSequenceShownAndInsertProfileSizesItAgain()
+		{
+			// The linear and the rotary sequence, each on its own page.
+			SequenceExplorerControl explorer = this.form.sequenceExplorer;
+			foreach (SequenceData sequence in explorer.Project.Sequences.Take(2))
+			{
+				explorer.SelectedNode = sequence.Moves[0];
+				Assert.Single(Dialogs.Answer(() => this.ClickMenuItem("deleteToolStripMenuItem"), f => f.DialogResult = DialogResult.OK));
+				Assert.Empty(sequence.Moves);
+				Assert.Same(sequence, explorer.SelectedNode);
+				Assert.True(this.form.shownPage.Visible);
+				Assert.Equal("0", this.ShownText("moveTimeEntry"));
+
+				this.ClickMenuItem("profileToolStripMenuItem");
+				explorer.SelectedNode = sequence;
+				Assert.Single(sequence.Moves);
+				Assert.Equal("2500", this.ShownText("moveTimeEntry"));
+			}
+		}
+
+		/// <summary>
+		/// The text shown in the named entry of the shown page.
+		/// </summary>
+		private string ShownText(string entry)
+		{
+			return ((TypedEntryControl)this.form.shownPage.GetType().GetField(entry, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this.form.shownPage)).Controls.OfType<TextBox>().First().Text;
+		}
+
 		private void ClickMenuItem(string name)
 		{
 			((ToolStripMenuItem)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this.form)).PerformClick();

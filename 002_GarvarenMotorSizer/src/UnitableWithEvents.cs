@@ -23,7 +23,13 @@ namespace Garvaren.MotorSizer
             }
             remove
             {
-                onValueChange -= value;
+                // A profile hooks a list of its handlers at once. Under Mono, taking a list out of
+                // a longer one leaves a list of one whose handler can no longer be taken out, so
+                // each handler is taken out alone.
+                foreach (MethodInvoker handler in value.GetInvocationList())
+                {
+                    onValueChange -= handler;
+                }
             }
         }
         #endregion
