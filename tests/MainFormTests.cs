@@ -207,6 +207,22 @@ namespace Garvaren.Tests
 			}
 		}
 
+		[Fact]
+		public void StackedAxisShowsOnTheFirstViewAfterOpen()
+		{
+			ProjectData project = this.form.sequenceExplorer.Project;
+			LinearSequenceData lower = (LinearSequenceData)this.form.sequenceExplorer.AddSequence(MovementType.Linear);
+			((LinearSequenceData)project.Sequences[0]).StackedAxis = lower;
+			project.Save(this.file);
+
+			using (MainForm opened = new MainForm(new[] { this.file }))
+			{
+				Dialogs.Answer(() => { opened.Show(); Application.DoEvents(); }, f => { if (f != opened) f.Close(); });
+				ComboBox stackedAxis = (ComboBox)typeof(EntryPageLinearSequence).GetField("stackedAxisComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(opened.shownPage);
+				Assert.Equal(lower.Name, stackedAxis.Text);
+			}
+		}
+
 		/// <summary>
 		/// The text shown in the named entry of the shown page.
 		/// </summary>

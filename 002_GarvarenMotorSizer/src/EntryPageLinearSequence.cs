@@ -657,6 +657,10 @@ namespace Garvaren.MotorSizer
         {
             if (data is LinearSequenceData)
             {
+                // Shown before it is bound: under Mono a combo on a page that has never been shown
+                // loses its bound choice.
+                this.Dock = DockStyle.Fill;
+                this.Show();
                 this.sequenceData = (LinearSequenceData)data;
 
                 // The stack list is built from the parent project, so the parent must be a
@@ -673,9 +677,6 @@ namespace Garvaren.MotorSizer
                 // Setting the index by the enum's integer value assumes the cooling list holds one
                 // entry per enum member, in declaration order.
                 coolingComboBox.SelectedIndex = (int)sequenceData.Cooling;
-
-                this.Dock = DockStyle.Fill;
-                this.Show();
             }
             else
             {
