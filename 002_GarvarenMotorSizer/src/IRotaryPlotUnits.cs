@@ -9,6 +9,5 @@ namespace Garvaren.MotorSizer
 		AngleUnit DistanceUnit { get; }
 		AngularSpeedUnit SpeedUnit { get; }
 		AngularAccelerationUnit AccelerationUnit { get; }
-		TimeUnit TimeUnit { get; }
 	}
 }

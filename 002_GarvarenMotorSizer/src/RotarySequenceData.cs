@@ -449,7 +449,7 @@ namespace Garvaren.MotorSizer {
                 distances[i] = move.DistanceUnit;
                 speeds[i] = move.SpeedUnit;
                 accelerations[i] = move.AccelerationUnit;
-                times[i] = move.TimeUnit;
+                times[i] = moves[i].TimeUnit;
             }
             distanceUnit = UnitConverter.GetExtremeUnit<AngleUnit>(Garvaren.MotorSizer.Properties.Settings.Default.UseWhichUnitForPlots, distances);
             speedUnit = UnitConverter.GetExtremeUnit<AngularSpeedUnit>(Garvaren.MotorSizer.Properties.Settings.Default.UseWhichUnitForPlots, speeds);
