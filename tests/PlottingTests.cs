@@ -170,6 +170,25 @@ namespace Garvaren.Tests
 		}
 
 		[Fact]
+		public void ZoomDragWithTheFirstPlotHiddenMovesTheSharedAxis()
+		{
+			using (Form form = new Form())
+			{
+				double[] time = { 0, 1, 2, 3, 4 };
+				PlotArea plotArea = ZoomingPlotArea(form, Data(time, new double[] { 0, 2, 4, 2, 0 }),
+					Data(time, new double[] { 0, 1, 4, 7, 8 }), Data(time, new double[] { 2, 2, 0, -2, -2 }));
+				// The shared axis belongs to the first 1D plot.
+				plotArea[0].Visible = false;
+				Drag(plotArea[1], 1, 3);
+
+				PlotBounds axisBounds = ((Plot1D)plotArea[0]).Axis.ViewBounds;
+				Assert.Equal(plotArea[1].ViewBounds.XMin, axisBounds.XMin);
+				Assert.Equal(plotArea[1].ViewBounds.XMax, axisBounds.XMax);
+				Assert.Equal(1, axisBounds.XMin, 2);
+			}
+		}
+
+		[Fact]
 		public void ZoomOutShowsAgainThePlotsTheZoomHid()
 		{
 			using (Form form = new Form())

@@ -4,6 +4,7 @@ using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Printing;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
@@ -1154,6 +1155,8 @@ namespace Garvaren.Common.Plotting
 					}
 				}
 			}
+			// A 2D selection takes its own plot's extent below; an old 1D line still spans these.
+			int sharedTop = top, sharedBottom = bottom;
 
 			try
 			{
@@ -1195,6 +1198,8 @@ namespace Garvaren.Common.Plotting
 			// The old position is invalidated as well, or the previous line would stay on screen.
 			if (oldSelection != null)
 			{
+				top = sharedTop;
+				bottom = sharedBottom;
 				if (axisPerPlot || oldSelection.Plot is Plot2D)
 				{
 					top = oldSelection.Plot.RectPlot.Top + oldSelection.Plot.Top;
@@ -1310,6 +1315,9 @@ namespace Garvaren.Common.Plotting
 							bottom = Math.Max(bottom, GetBottom(thisPlot));
 						}
 					}
+					// A 2D left selection takes its own plot's extent; a 1D right line still
+					// spans these.
+					int sharedTop = top, sharedBottom = bottom;
 
 					if (leftSelected != null)
 					{
@@ -1342,6 +1350,8 @@ namespace Garvaren.Common.Plotting
 					}
 					if (rightSelected != null)
 					{
+						top = sharedTop;
+						bottom = sharedBottom;
 						if (axisPerPlot || rightSelected.Plot is Plot2D)
 						{
 							top = GetTop(rightSelected.Plot);
@@ -1493,7 +1503,9 @@ namespace Garvaren.Common.Plotting
 
 			foreach (Plot thisPlot in plots)
 			{
-				if (!thisPlot.Visible) continue;
+				// With a shared axis a 1D zoom reaches the hidden 1D plots too, as they share its
+				// X range.
+				if (!thisPlot.Visible && !(thisPlot is Plot1D && plot is Plot1D && !axisPerPlot)) continue;
 				// 1D plots keep their own Y range; only 2D plots take the selected Y range.
 				if (thisPlot is Plot1D)
 				{
@@ -1568,9 +1580,11 @@ namespace Garvaren.Common.Plotting
 			Point tlPt, brPt;
 			PlotPoint tl, br;
 
-			foreach (Plot plot in plots)
+			// The visible plots come first, so the range is worked out from one of them; with a
+			// shared axis the hidden 1D plots then take it too.
+			foreach (Plot plot in plots.OrderBy(p => !p.Visible))
 			{
-				if (!plot.Visible) continue;
+				if (!plot.Visible && !(plot is Plot1D && !axisPerPlot)) continue;
 				if (allTheWay)
 				{
 					plot.ViewBounds = plot.DefaultViewBounds;
@@ -1627,7 +1641,7 @@ namespace Garvaren.Common.Plotting
 
 			// A zoom hides the other plots when it starts from the full X range, so they come back
 			// once the X range is at the defaults again. viewBounds holds the defaults of the last
-			// plot examined, whose X range all visible 1D plots share; Y is left out, as the Y
+			// plot examined, whose X range the 1D plots share; Y is left out, as the Y
 			// range of a 1D plot follows its data.
 			if (allTheWay || (xMin == viewBounds.XMin && xMax == viewBounds.XMax))
 				ShowAllPlots();
