@@ -1,6 +1,9 @@
+using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Garvaren.Common.Plotting;
 using Garvaren.MotorSizer;
@@ -51,6 +54,33 @@ namespace Garvaren.Tests
 			plot.Parent.callMouseUp(new MouseEventArgs(MouseButtons.Left, 1, release.X, release.Y, 0));
 		}
 
+		/// <summary>
+		/// Runs the action on a thread of its own, so a loop that never ends fails the test
+		/// instead of holding up the run.
+		/// </summary>
+		private static void FinishesInTime(ThreadStart action)
+		{
+			Exception failure = null;
+			Thread thread = new Thread(delegate()
+			{
+				try
+				{
+					action();
+				}
+				catch (Exception e)
+				{
+					failure = e;
+				}
+			});
+			thread.IsBackground = true;
+			thread.Start();
+			Assert.True(thread.Join(30000), "still running after 30 s");
+			if (failure != null)
+			{
+				throw new Exception("The action failed", failure);
+			}
+		}
+
 		[Fact]
 		public void PlotAreaBoundsCoverDataAndScalerMapsPoints()
 		{
@@ -77,6 +107,125 @@ namespace Garvaren.Tests
 				PlotPoint back = scaler.PointFToPlotPoint(pixel);
 				Assert.Equal(1, back.X, 6);
 				Assert.Equal(10, back.Y, 6);
+			}
+		}
+
+		[Fact]
+		public void LogarithmicAxisTakesDataWithoutPositiveXAndRangesWithoutWidth()
+		{
+			FinishesInTime(delegate()
+			{
+				// No X above 0: every sample is dropped, and the empty plot still draws.
+				using (PlotArea plotArea = new PlotArea())
+				using (Bitmap bitmap = new Bitmap(600, 400))
+				using (Graphics g = Graphics.FromImage(bitmap))
+				{
+					plotArea.Logarithmic = true;
+					plotArea.Add(Data(new double[] { -2, -1, 0 }, new double[] { 1, 2, 3 }));
+					Assert.Equal(0, plotArea[0].DefaultViewBounds.XMin);
+					plotArea.Draw(g, new Rectangle(0, 0, 600, 400));
+				}
+				// A single X value has no width; its ticks run over the unit it is widened by.
+				List<double> ticks = PointScaler.AxisVals(new PlotBounds(0, 0, 5, 5, 0, 1), true);
+				Assert.Equal(new double[] { 5, 6 }, new[] { ticks.First(), ticks.Last() });
+			});
+			// A range from 0 starts a decade below its width: of 0..100, 10 is at the left edge
+			// and 100 at the right.
+			PointScaler scaler = new PointScaler(new Rectangle(0, 0, 100, 50), new PlotBounds(0, 1, 0, 100, 0, 1), true);
+			Assert.Equal(0, scaler.PlotPointToPointF(new PlotPoint(0, 10, 0, null)).X, 3);
+			Assert.Equal(100, scaler.PlotPointToPointF(new PlotPoint(0, 100, 0, null)).X, 3);
+			Assert.Equal(Math.Pow(10, 1.5), scaler.PointFToPlotPoint(new PointF(50, 0)).X, 6);
+		}
+
+		[Fact]
+		public void SamplesAreFoundByXAndOwnXDataTakesNewUnits()
+		{
+			PlotData data = Data(new double[] { 0, 10, 20, 30 }, new double[] { 1, 2, 3, 4 });
+			// Between two samples the lower one is found, below the range the first.
+			Assert.Equal(1, data[0][14.0].T);
+			Assert.Equal(0, data[0][-5.0].T);
+			// A line with its own X data is rescaled when the plot's X units change.
+			data.XUnits = new Unit("ms", 1000);
+			Assert.Equal(20000, data[0][2].X, 9);
+			// A unit converted from a null name still serves as a key.
+			Unit unnamed = (string)null;
+			Assert.Contains(unnamed, new HashSet<Unit> { unnamed });
+		}
+
+		[Fact]
+		public void YValueLinesAreDrawnWithoutXValueLines()
+		{
+			using (PlotArea plotArea = new PlotArea())
+			using (Bitmap bitmap = new Bitmap(300, 200))
+			using (Graphics g = Graphics.FromImage(bitmap))
+			{
+				plotArea.Add(new PlotData(new double[] { 0, 1, 2 }, new double[] { 0, 10, 20 }, "Time", "Speed", "", "", new Unit("s", 1), new Unit("m/s", 1), Color.Navy, true, false, null, false, null, new List<double> { 10 }));
+				plotArea.AxisValLineColor = Color.Red;
+				g.Clear(Color.White);
+				Rectangle rect = new Rectangle(50, 0, 200, 200);
+				plotArea[0].Draw(g, rect, rect);
+				// Y 10 of 0..20 is half way down, and the dashes start at the left edge.
+				Assert.Equal(Color.Red.ToArgb(), bitmap.GetPixel(52, 100).ToArgb());
+			}
+		}
+
+		[Fact]
+		public void SharedAxisStaysSingleWhenAxesToggleOrItsPlotIsRemoved()
+		{
+			using (Form form = new Form())
+			{
+				double[] time = { 0, 1, 2 };
+				PlotData first = Data(time, new double[] { 0, 1, 0 });
+				PlotArea plotArea = ZoomingPlotArea(form, first, Data(time, new double[] { 1, 2, 1 }), Data(time, new double[] { 2, 3, 2 }));
+				plotArea.AxisPerPlot = true;
+				Assert.Equal(3, plotArea.Controls.OfType<PlotAxis>().Count());
+				plotArea.AxisPerPlot = false;
+				Assert.Single(plotArea.Controls.OfType<PlotAxis>());
+				// The plot that held the shared axis hands it on.
+				plotArea.Remove(first);
+				Assert.Same(((Plot1D)plotArea[0]).Axis, plotArea.Controls.OfType<PlotAxis>().Single());
+			}
+		}
+
+		/// <summary>
+		/// A selection line that moves or goes is repainted where it was drawn: the horizontal line
+		/// of a dragged 2D selection, and a shared line down to the lowest 1D plot when zoom mode
+		/// switches on.
+		/// </summary>
+		[Fact]
+		public void SelectionLinesAreRepaintedWhereTheyWere()
+		{
+			using (Form form = new Form())
+			{
+				double[] time = { 0, 1, 2, 3, 4 };
+				PlotData circle = new PlotData(new double[] { 1, 0, -1, 0, 1 }, new double[] { 0, 1, 0, -1, 0 }, "X", "Y", "", "", new Unit("m", 1), new Unit("m", 1), Color.Green, true, false, null, true, null, null);
+				PlotArea plotArea = ZoomingPlotArea(form, Data(time, new double[] { 0, 2, 4, 2, 0 }), Data(time, new double[] { 0, 1, 4, 7, 8 }), circle);
+				plotArea.ZoomMode = false;
+				List<Rectangle> repainted = new List<Rectangle>();
+				plotArea.Invalidated += (sender, e) => repainted.Add(e.InvalidRect);
+
+				Plot plot2D = plotArea[circle];
+				// A wider top padding sets the plot rectangle lower in its plot.
+				plot2D.Padding = new Padding(2, 12, 5, 2);
+				Point press = plot2D.PlotPointToPoint(new PlotPoint(0, 1, 0, null)) + new Size(plot2D.Location);
+				Point release = plot2D.PlotPointToPoint(new PlotPoint(0, 0, 1, null)) + new Size(plot2D.Location);
+				plotArea.callMouseDown(new MouseEventArgs(MouseButtons.Left, 1, press.X, press.Y, 0));
+				Point line = plotArea.LeftSelected.Point + new Size(plot2D.Location);
+				repainted.Clear();
+				plotArea.callMouseMove(new MouseEventArgs(MouseButtons.Left, 0, release.X, release.Y, 0));
+				plotArea.callMouseUp(new MouseEventArgs(MouseButtons.Left, 1, release.X, release.Y, 0));
+				// Away from both vertical lines and the new horizontal one.
+				int x = plot2D.PlotPointToPoint(new PlotPoint(0, -0.5, 0, null)).X + plot2D.Left;
+				Assert.Contains(repainted, r => r.Contains(x, line.Y));
+
+				Plot lowest1D = plotArea[1];
+				press = lowest1D.PlotPointToPoint(new PlotPoint(0, 2, 0, null)) + new Size(lowest1D.Location);
+				plotArea.callMouseDown(new MouseEventArgs(MouseButtons.Left, 1, press.X, press.Y, 0));
+				plotArea.callMouseUp(new MouseEventArgs(MouseButtons.Left, 1, press.X, press.Y, 0));
+				line = plotArea.LeftSelected.Point + new Size(lowest1D.Location);
+				repainted.Clear();
+				plotArea.ZoomMode = true;
+				Assert.Contains(repainted, r => r.Contains(line.X, lowest1D.Top + lowest1D.RectPlot.Bottom - 2));
 			}
 		}
 

@@ -900,8 +900,9 @@ namespace Garvaren.Common.Plotting
 			//trim any nonpositive points at the start
 			int t = bounds.TMin;
 			// Leading time indices where any line has X <= 0 are dropped, because a logarithmic X
-			// axis cannot show them.
-			while (!LogarithmicOkay(t))
+			// axis cannot show them. With no positive point at all, every index is dropped and the
+			// plot shows an empty range.
+			while (!LogarithmicOkay(t) && t <= bounds.TMax)
 			{
 				t++;
 				bounds.TMin = t;

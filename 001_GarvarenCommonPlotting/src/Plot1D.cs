@@ -122,6 +122,9 @@ namespace Garvaren.Common.Plotting
         protected override void OnVisibleChanged(EventArgs e)
         {
             base.OnVisibleChanged(e);
+            // A plot taken out of its PlotArea, as Remove and Clear do, has nothing to lay out.
+            if (this.Parent == null)
+                return;
             if (this.axis != null)
             {
                 // The axis follows this plot's visibility only when each plot has its own axis. A
@@ -237,7 +240,7 @@ namespace Garvaren.Common.Plotting
             PlotBounds graphBounds = new PlotBounds(0, int.MaxValue, Math.Max(rectClip.Left - 1, rectPlot.Left), Math.Min(rectClip.Right + 1, rectPlot.Right), Math.Max(rectClip.Top, rectPlot.Top), Math.Min(rectClip.Bottom, rectPlot.Bottom));
 
             // Draw axis value lines
-            if (xValueLines.Count > 0)
+            if (xValueLines.Count > 0 || plotData.YValueLines != null)
             {
                 using (Pen penAxisVal = new Pen(this.Parent.AxisValLineColor))
                 {
@@ -511,10 +514,12 @@ namespace Garvaren.Common.Plotting
             {
                 viewBounds.XMax = viewBounds.XMax + 1;
             }
-            // With no point in view the infinite sentinels remain, and they are reset to 0.
+            // With no point in view the infinite sentinels remain, and they are reset to -1..1, the
+            // range a flat 0 is opened to.
             if (double.IsInfinity(viewBounds.YMin) || double.IsInfinity(viewBounds.YMax))
             {
-                viewBounds.YMin = viewBounds.YMax = 0;
+                viewBounds.YMin = -1;
+                viewBounds.YMax = 1;
             }
         }
 

@@ -146,7 +146,9 @@ namespace Garvaren.Common.Plotting
 		protected override void OnVisibleChanged(EventArgs e)
 		{
 			base.OnVisibleChanged(e);
-			Parent.ResizePlots();
+			// A plot taken out of its PlotArea, as Remove and Clear do, has nothing to lay out.
+			if (Parent != null)
+				Parent.ResizePlots();
 		}
 
 

@@ -198,6 +198,8 @@ namespace Garvaren.Common.Plotting
 			{
 				axisPerPlot = value;
 				// The axis list is rebuilt. With a shared axis, only the first Plot1D gets one.
+				foreach (PlotAxis axis in plotAxes)
+					Controls.Remove(axis);
 				plotAxes.Clear();
 				foreach (Plot plot in plots)
 				{
@@ -815,7 +817,7 @@ namespace Garvaren.Common.Plotting
 						{
 							foreach (Plot p in plots)
 							{
-								if (p is Plot1D)
+								if (p is Plot1D && p != plot)
 								{
 									AddAxis((Plot1D)p);
 									break;
@@ -836,6 +838,7 @@ namespace Garvaren.Common.Plotting
 					// the enumerator would throw on the next step.
 					plots.Remove(plot);
 					Controls.Remove(plot);
+					plotData.BoundsChanged -= new EventHandler(plotData_BoundsChanged);
 					SetDataBounds();
 					if (!initializing)
 					{
@@ -873,7 +876,10 @@ namespace Garvaren.Common.Plotting
 			List<Plot> oldPlots = new List<Plot>(plots);
 			plots.Clear();
 			foreach (Plot plot in oldPlots)
+			{
 				Controls.Remove(plot);
+				plot.PlotData.BoundsChanged -= new EventHandler(plotData_BoundsChanged);
+			}
 			currentlyDragging = Dragging.None;
 			leftSelected = null;
 			rightSelected = null;
@@ -1211,7 +1217,7 @@ namespace Garvaren.Common.Plotting
 					true);
 				if (oldSelection.Plot is Plot2D)
 					Invalidate(new Rectangle(oldSelection.Plot.RectPlot.Left + oldSelection.Plot.Left,
-						oldSelection.Point.Y - 3 + top,
+						oldSelection.Point.Y - 3 + oldSelection.Plot.Top,
 						oldSelection.Plot.RectPlot.Width + 2,
 						7),
 						true);
@@ -1256,8 +1262,8 @@ namespace Garvaren.Common.Plotting
 
 			if (!axisPerPlot)
 			{
-				top = plots[0].RectPlot.Top;
-				bottom = plots[plots.Count - 1].RectPlot.Bottom;
+				top = plots[0].RectPlot.Top + plots[0].Top;
+				bottom = plots[plots.Count - 1].RectPlot.Bottom + plots[plots.Count - 1].Top;
 			}
 			if (leftSelected != null)
 			{
@@ -1266,12 +1272,12 @@ namespace Garvaren.Common.Plotting
 					top = leftSelected.Plot.RectPlot.Top + leftSelected.Plot.Top;
 					bottom = leftSelected.Plot.RectPlot.Bottom + leftSelected.Plot.Top;
 				}
-				Invalidate(new Rectangle(leftSelected.Point.X - 3, top - 2, 7, bottom + 2), true);
+				Invalidate(new Rectangle(leftSelected.Point.X - 3 + leftSelected.Plot.Left, top - 2, 7, bottom + 2), true);
 				if (leftSelected.Plot is Plot2D)
 				{
 					Rectangle rect = leftSelected.Plot.RectPlot;
-					Invalidate(new Rectangle(rect.Left, 
-						leftSelected.Point.Y - 3, rect.Width, 7), true);
+					Invalidate(new Rectangle(rect.Left + leftSelected.Plot.Left, 
+						leftSelected.Point.Y - 3 + leftSelected.Plot.Top, rect.Width, 7), true);
 				}
 			}
 			if (rightSelected != null)
@@ -1281,12 +1287,12 @@ namespace Garvaren.Common.Plotting
 					top = rightSelected.Plot.RectPlot.Top + rightSelected.Plot.Top;
 					bottom = rightSelected.Plot.RectPlot.Bottom + rightSelected.Plot.Top;
 				}
-				Invalidate(new Rectangle(rightSelected.Point.X - 3, top - 2, 7, bottom + 2), true);
+				Invalidate(new Rectangle(rightSelected.Point.X - 3 + rightSelected.Plot.Left, top - 2, 7, bottom + 2), true);
 				if (rightSelected.Plot is Plot2D)
 				{
 					Rectangle rect = rightSelected.Plot.RectPlot;
-					Invalidate(new Rectangle(rect.Left, 
-						rightSelected.Point.Y - 3, rect.Width, 7), true);
+					Invalidate(new Rectangle(rect.Left + rightSelected.Plot.Left, 
+						rightSelected.Point.Y - 3 + rightSelected.Plot.Top, rect.Width, 7), true);
 				}
 			}
 			leftSelected = null;
@@ -1326,7 +1332,7 @@ namespace Garvaren.Common.Plotting
 							top = GetTop(leftSelected.Plot);
 							bottom = GetBottom(leftSelected.Plot);
 						}
-						x1 = leftSelected.Point.X + this.Padding.Left;
+						x1 = leftSelected.Point.X + leftSelected.Plot.Left;
 						// In zoom mode a 2D plot gets a rectangle instead of the crosshair, and 1D
 						// plots draw no dot.
 						if (!zoomModeOn || !(leftSelected.Plot is Plot2D))

@@ -55,6 +55,9 @@ namespace Garvaren.Common.Plotting {
             if (disposing && components != null) {
                 components.Dispose();
             }
+            if (disposing && graphCache != null) {
+                graphCache.Dispose();
+            }
 
             base.Dispose(disposing);
         }

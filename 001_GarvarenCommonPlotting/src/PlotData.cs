@@ -58,16 +58,19 @@ namespace Garvaren.Common.Plotting
 
 				this.xUnits = value;
 
-				// Throws if no generated axis exists yet, because xBaseData is only filled by
-				// SetXData.
-				int xBaseDataLength = this.xBaseData.Length;
+				// The generated axis exists only once SetXData has filled xBaseData, so without
+				// one there is nothing to rebuild.
+				if (this.xBaseData != null)
+				{
+					int xBaseDataLength = this.xBaseData.Length;
 
-				// Clearing the base axis first forces SetXData to rebuild both arrays at the old
-				// length with the new conversion factor; without it, SetXData would keep the
-				// existing arrays, since it only rebuilds when the base data is null or shorter
-				// than requested.
-				this.xBaseData = null;
-                this.SetXData(xBaseDataLength);
+					// Clearing the base axis first forces SetXData to rebuild both arrays at the
+					// old length with the new conversion factor; without it, SetXData would keep
+					// the existing arrays, since it only rebuilds when the base data is null or
+					// shorter than requested.
+					this.xBaseData = null;
+					this.SetXData(xBaseDataLength);
+				}
 
                 foreach (PlotLine plotLine in this.plotLines)
                 {

@@ -314,9 +314,9 @@ namespace Garvaren.Common.Plotting
         public PlotPoint this[double x]
         {
             // This assumes XData is sorted ascending and has at least one sample. With no exact
-            // match, the result is the lower neighbour of x, or index 0 when x is outside the
-            // range. For example, X {0,10,20,30} and x = 14 narrow to min=1, max=2 and return
-            // sample 1.
+            // match, the result is the lower neighbour of x: index 0 below the range, and the
+            // second last sample above it. For example, X {0,10,20,30} and x = 14 narrow to
+            // min=1, max=2 and return sample 1.
             get
             {
                 // Assume the data is monotonically increasing; binary search for the requested sample.
@@ -358,7 +358,7 @@ namespace Garvaren.Common.Plotting
                     }
                 }
 
-                return this[midIndex];
+                return this[minIndex];
             }
         }
 

@@ -39,9 +39,9 @@ namespace Garvaren.Common.Plotting
 
             if (m_bLogarithmic)
             {
-                // On a log axis, an XMin of 0 has no logarithm, so double.MinValue is used in its
-                // place.
-                m_xMin = m_viewBounds.XMin == 0 ? double.MinValue : Math.Log10(m_viewBounds.XMin);
+                // On a log axis, an XMin of 0 has no logarithm, so the axis starts one decade below
+                // the range's width, where AxisVals starts its ticks.
+                m_xMin = m_viewBounds.XMin == 0 ? Math.Log10(m_viewBounds.Width) - 1 : Math.Log10(m_viewBounds.XMin);
                 m_fXScale = rectPlot.Width / (Math.Log10(m_viewBounds.XMax) - m_xMin);
                 m_yMin = m_viewBounds.YMin;
                 m_fYScale = rectPlot.Height / m_viewBounds.Height;
@@ -90,9 +90,15 @@ namespace Garvaren.Common.Plotting
             {
                 double val;
                 double power10Step = 0;
+                // A zero-width range is widened by one unit, as in the constructor.
+                if (viewBounds.Width == 0)
+                {
+                    viewBounds.XMax += 1;
+                }
                 // The smaller of log10(XMin) and log10(Width)-1 sets the starting decade, so
-                // narrow ranges still get ticks.
-                int exponent = (int)Math.Floor(Math.Min(Math.Log10(viewBounds.XMin), Math.Log10(viewBounds.Width) - 1));
+                // narrow ranges still get ticks. An XMin of 0 has no logarithm and leaves the
+                // decade to the width.
+                int exponent = (int)Math.Floor(Math.Min(viewBounds.XMin == 0 ? double.MaxValue : Math.Log10(viewBounds.XMin), Math.Log10(viewBounds.Width) - 1));
                 int numSquare = (int)Math.Ceiling(viewBounds.XMin / Math.Pow(10, exponent));
                 if (numSquare >= 10)
                 {

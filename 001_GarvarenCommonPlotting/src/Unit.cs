@@ -24,8 +24,7 @@ namespace Garvaren.Common.Plotting
     /// <param name="conversionFactor">The conversion factor.</param>
     public Unit(string name, double conversionFactor)
     {
-      // The name may be null, for example when a null string is converted. GetHashCode calls
-      // Name.GetHashCode, so hashing needs a non-null name.
+      // The name may be null, for example when a null string is converted.
       this.name = name;
       this.conversionFactor = conversionFactor;
     }
@@ -118,8 +117,9 @@ namespace Garvaren.Common.Plotting
     public override int GetHashCode()
     {
       // The hash depends on the name alone, matching Equals. A Unit and a string with the same
-      // name are equal and also get the same hash, because this is the string's own hash.
-      return this.Name.GetHashCode();
+      // name are equal and also get the same hash, because this is the string's own hash. A
+      // null name hashes as 0.
+      return this.Name == null ? 0 : this.Name.GetHashCode();
     }
 
     /// <summary>
