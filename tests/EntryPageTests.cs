@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Drawing.Printing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -159,6 +162,14 @@ namespace Garvaren.Tests
 			Assert.Equal(sequence.TotalRmsTorque.BaseValue, move.TotalRmsTorque.BaseValue, 9);
 			Assert.Equal(Shown(move.TotalRmsTorque), this.Box("TotalRmsTorque").Text);
 			Assert.Equal(Shown(move.PeakCurrent), this.Box("PeakCurrent").Text);
+
+			// With the peak speed entered, as a project may hold it, the deceleration of a
+			// triangular ramp still follows its time: four times L / td / (ta + 2 tt + td).
+			this.page.Controls.OfType<ComboBox>().Single().SelectedItem = AccelerationProfile.Triangular;
+			move.MaximumRotarySpeed.UserValue = move.MaximumRotarySpeed.UserValue;
+			this.Enter("DecelerationTime", "500");
+			Assert.Equal(4 * move.TravelLength.BaseValue / 0.5 / (0.25 + 2 + 0.5), move.PeakDeceleration.BaseValue, 9);
+			Assert.Equal(Shown(move.PeakDeceleration), this.Box("PeakDeceleration").Text);
 		}
 
 		[Fact]
@@ -265,6 +276,40 @@ namespace Garvaren.Tests
 			Assert.Equal(Shown(move.TravelLength), this.Box("TravelLength").Text);
 			Assert.Equal(Shown(move.TraverseTime), this.Box("TraverseTime").Text);
 			Assert.Equal(Shown(move.TotalMoveTime), this.Box("TotalMoveTime").Text);
+		}
+
+		/// <summary>
+		/// A sequence of so many profiles that each column is narrower than a line of text still
+		/// prints, on either sequence page.
+		/// </summary>
+		[Theory]
+		[InlineData(false)]
+		[InlineData(true)]
+		public void SequenceOfManyProfilesPrints(bool rotary)
+		{
+			ProjectData project = new ProjectData("Project");
+			SequenceData sequence = rotary ? (SequenceData)new RotarySequenceData("Spindle") : new LinearSequenceData("X axis");
+			project.Nodes.Add(sequence);
+			sequence.MotorData.Motor = rotary ? (DataRow)this.motors.Rotary[0] : this.motors.Linear[0];
+			for (int i = 1; i <= 60; i++)
+			{
+				sequence.AddMove(rotary ? (MoveData)new RotaryMoveData("P" + i) : new LinearMoveData("P" + i));
+			}
+			EntryPageBase page = rotary ? (EntryPageBase)new EntryPageRotarySequence() : new EntryPageLinearSequence();
+			this.form.Controls.Add(page);
+			page.ShowPage(sequence);
+
+			bool printed = false;
+			using (Bitmap bitmap = new Bitmap(1100, 850))
+			using (Graphics g = Graphics.FromImage(bitmap))
+			{
+				PrintPageEventArgs args = new PrintPageEventArgs(g, new Rectangle(50, 50, 1000, 750), new Rectangle(0, 0, 1100, 850), new PageSettings());
+				System.Threading.Thread thread = new System.Threading.Thread(() => { page.Print(args); printed = true; });
+				thread.IsBackground = true;
+				thread.Start();
+				Assert.True(thread.Join(30000), "still printing after 30 s");
+			}
+			Assert.True(printed);
 		}
 
 		[Fact]

@@ -120,7 +120,67 @@ namespace Garvaren.Tests
 
 				Assert.Equal(otherMotor, sequence.MotorData.MotorName);
 				Assert.Equal(otherMotorValue, Shown(panel, motorEntry), otherMotorValue * 1e-3);
+
+				// Given no rows, the panel takes the first stage of the sequence's kind.
+				panel.SetValues(null, null, kind, Cooling.NoCooling);
+				Assert.Equal("(no stage)", sequence.MotorData.StageName);
 			}
+		}
+
+		private static IUnitableEmptiableWithEvents Value(MotorData motor, string property)
+		{
+			return (IUnitableEmptiableWithEvents)motor.GetType().GetProperty(property).GetValue(motor, null);
+		}
+
+		/// <summary>
+		/// A sequence checks a motor offered in place of its own against the offered motor's
+		/// ratings: with its own motor's continuous rating typed down to nothing, its own motor
+		/// fails and the same catalogue motor offered still passes.
+		/// </summary>
+		[Theory]
+		[InlineData(MovementType.Linear)]
+		[InlineData(MovementType.Rotary)]
+		[InlineData(MovementType.BallScrew)]
+		public void SequenceChecksAnOfferedMotorByItsOwnRatings(MovementType kind)
+		{
+			Motors motors = LoadShipped();
+			SequenceData sequence = NewSequence(kind);
+			sequence.AddMove(kind == MovementType.Linear ? new LinearMoveData("Move") : kind == MovementType.Rotary ? (MoveData)new RotaryMoveData("Move") : new BallScrewMoveData("Move"));
+			MotorData offered = kind == MovementType.Linear ? new LinearMotorData(kind) : kind == MovementType.Rotary ? (MotorData)new RotaryMotorData(kind) : new BallScrewMotorData(kind);
+			if (kind == MovementType.BallScrew)
+			{
+				// The screw's stage brings its motor, GRM-50.
+				sequence.MotorData.Stage = motors.BallScrewStage.FindByName("GBS-200");
+			}
+			else
+			{
+				sequence.MotorData.Motor = kind == MovementType.Linear ? (DataRow)motors.Linear[0] : motors.Rotary[0];
+			}
+			offered.Stage = sequence.MotorData.Stage;
+			offered.Motor = sequence.MotorData.Motor;
+			Assert.True(sequence.ValidateMotor(offered));
+
+			// The thermal resistance is kept as typed, so the coil stays as cool as it was.
+			Value(sequence.MotorData, "ThermalResistance").UserValue = Value(sequence.MotorData, "ThermalResistance").UserValue;
+			Value(sequence.MotorData, kind == MovementType.Linear ? "ContinuousForce" : "ContinuousTorque").UserValue = 1e-9;
+			Assert.False(sequence.ValidateMotor(sequence.MotorData));
+			Assert.True(sequence.ValidateMotor(offered));
+		}
+
+		/// <summary>
+		/// Motor data for a ball screw built without its kind is linear, so it takes linear rows;
+		/// it reads no values from them.
+		/// </summary>
+		[Fact]
+		public void BallScrewMotorDataTakesNothingFromRowsOfOtherTables()
+		{
+			Motors motors = LoadShipped();
+			BallScrewMotorData data = new BallScrewMotorData();
+			((MotorData)data).Motor = motors.Linear[0];
+			((MotorData)data).Stage = motors.LinearStage.FindByName("GLS-100");
+			Assert.Null(data.Motor);
+			Assert.Null(data.Stage);
+			Assert.False(data.PeakTorque.HasValue);
 		}
 
 		[Fact]
@@ -203,6 +263,10 @@ namespace Garvaren.Tests
 			double vacuumRth = 0.4 * 0.4 * 105 / (1.4 * 1.4);
 			Assert.Equal(Cooling.Vacuum, sequence.Motor.Cooling);
 			Assert.Equal(20 + vacuumRth * Math.Pow(rms / 0.4, 2), sequence.FinalCoilTemperature.BaseValue, 6);
+
+			// A torque constant typed in for the motor sets the profile's peak current.
+			sequence.Motor.TorqueConstant.UserValue = 1.2;
+			Assert.Equal(Math.Abs(move.TotalAccelerationTorque.BaseValue) / 1.2, move.PeakCurrent.BaseValue, 6);
 		}
 
 		/// <summary>

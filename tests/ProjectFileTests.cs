@@ -78,6 +78,7 @@ namespace Garvaren.Tests
 			project.Nodes.Add(screw);
 			screw.Motor.Stage = motors.BallScrewStage.FindByName("GBS-200");
 			screw.Motor.Motor = motors.Rotary.FindByName("GRM-100");
+			screw.MaximumStaticFrictionForce.Unit = ForceUnit.Lbs;
 			for (int i = 1; i <= 2; i++)
 			{
 				BallScrewMoveData move = new BallScrewMoveData("Lift " + i);
@@ -118,6 +119,8 @@ namespace Garvaren.Tests
 			Assert.Equal(LengthUnit.Inch, moveAfter.TravelLength.Unit);
 			Assert.Equal(6, moveAfter.TravelLength.Value, 9);
 			Assert.Equal(AccelerationProfile.Triangular, moveAfter.AccelerationProfile);
+			// A default kept in another unit is saved as the user's too.
+			Assert.Equal(ForceUnit.Lbs, ((BallScrewSequenceData)loaded.Sequences[2]).MaximumStaticFrictionForce.Unit);
 		}
 
 		[Fact]
@@ -274,6 +277,10 @@ namespace Garvaren.Tests
 			LinearSequenceData xAfter = (LinearSequenceData)loaded.Sequences[0];
 			Assert.Equal(10.5, xAfter.StackedAxisMass.BaseValue, 9);
 			Assert.Equal(force, ((LinearMoveData)xAfter.Moves[0]).PeakAccelerationForce.BaseValue, 9);
+
+			// An axis without profiles carries its stage alone.
+			y.RemoveMove(y.Moves[0]);
+			Assert.Equal(9, x.StackedAxisMass.BaseValue, 9);
 		}
 
 		/// <summary>

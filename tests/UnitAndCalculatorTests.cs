@@ -78,6 +78,101 @@ namespace Garvaren.Tests
 			Assert.Equal(new object[] { profile, 2.5, rampTime, traverseTime, rampTime }, written);
 		}
 
+		/// <summary>
+		/// A change of profile alone recalculates the phase times that OK writes: a triangular
+		/// ramp to the rotary default's 80°/s at 320°/s² takes 500 ms, leaving 750 ms of the
+		/// 100° at full speed.
+		/// </summary>
+		[Fact]
+		public void MoveCalculatorRecalculatesWhenOnlyTheProfileChanges()
+		{
+			RotarySequenceData sequence = new RotarySequenceData("Sequence");
+			RotaryMoveData move = new RotaryMoveData("Move");
+			sequence.AddMove(move);
+			using (MoveCalculator calculator = new MoveCalculator(move))
+			{
+				calculator.Show();
+				((ComboBox)calculator.Controls.Find("accelerationTypeComboBox", true).Single()).SelectedItem = AccelerationProfile.Triangular;
+				((Button)calculator.Controls.Find("okButton", true).Single()).PerformClick();
+			}
+			Assert.Equal(AccelerationProfile.Triangular, move.AccelerationProfile);
+			Assert.Equal(0.5, move.AccelerationTime.BaseValue, 9);
+			Assert.Equal(0.75, move.TraverseTime.BaseValue, 9);
+		}
+
+		/// <summary>
+		/// An entry that keeps its number on a change of unit keeps an undefined value as it is,
+		/// and a closed calculator's entries no longer follow the precision setting.
+		/// </summary>
+		[Fact]
+		public void EntryKeepsAnUndefinedValueOnAUnitChangeAndLetsGoOfTheSettingsWhenClosed()
+		{
+			LinearSequenceData sequence = new LinearSequenceData("Sequence");
+			LinearMoveData move = new LinearMoveData("Move");
+			sequence.AddMove(move);
+			TextBox speed;
+			using (MoveCalculator calculator = new MoveCalculator(move))
+			{
+				calculator.Show();
+				// With no acceleration the ramps never end, and the distance is undefined.
+				((RadioButton)calculator.Controls.Find("distanceRadioButton", true).Single()).Checked = true;
+				Entry(calculator, "accelerationEntry").BaseValue = 0;
+				TypedEntryControl distance = Entry(calculator, "distanceEntry");
+				Assert.Equal("Undefined", distance.Controls.OfType<TextBox>().Single().Text);
+				ComboBox units = distance.Controls.OfType<ComboBox>().Single();
+				units.SelectedIndex = (units.SelectedIndex + 1) % units.Items.Count;
+				Assert.True(double.IsInfinity(distance.BaseValue));
+
+				Entry(calculator, "velocityEntry").BaseValue = 0.0123456789;
+				speed = Entry(calculator, "velocityEntry").Controls.OfType<TextBox>().Single();
+			}
+			string shown = speed.Text;
+			Settings settings = Settings.Default;
+			int precision = settings.Precision;
+			try
+			{
+				settings.Precision = precision + 2;
+				Assert.Equal(shown, speed.Text);
+			}
+			finally
+			{
+				settings.Precision = precision;
+			}
+		}
+
+		/// <summary>
+		/// The RMS force of a constant ramp is the integral of the square of a force that grows
+		/// with speed by the friction coefficient, from (m·a + E) / η at the start to the peak: for
+		/// a force rising linearly from F0 to F1 over t that is t·(F0² + F0·F1 + F1²) / 3.
+		/// </summary>
+		[Fact]
+		public void LinearRmsForceOfAConstantRampIntegratesLoadAndFriction()
+		{
+			LinearSequenceData sequence = new LinearSequenceData("Sequence");
+			sequence.Motor.Motor = ProjectFileTests.LoadMotors().Linear[0];
+			LinearMoveData move = new LinearMoveData("Move");
+			sequence.AddMove(move);
+			sequence.DynamicFrictionCoefficient.UserValue = 20;
+			move.LoadMass.UserValue = 5;
+			move.ThrustForce.UserValue = 3;
+
+			double efficiency = sequence.MechanicalEfficiency.BaseValue, friction = sequence.DynamicFrictionCoefficient.BaseValue;
+			double ta = move.AccelerationTime.BaseValue, tt = move.TraverseTime.BaseValue, td = move.DecelerationTime.BaseValue, tw = move.DwellTime.BaseValue;
+			double speed = move.MaximumLinearSpeed.BaseValue, traverse = move.TotalTraverseForce.BaseValue;
+			// The traverse force is (E + c·V) / η, and the acceleration force ends at the peak.
+			double extra = traverse * efficiency - friction * speed;
+			double accelerationEnd = move.PeakAccelerationForce.BaseValue;
+			double accelerationStart = accelerationEnd - friction * speed / efficiency;
+			double inertiaForce = (accelerationStart * efficiency - extra) / move.PeakAcceleration.BaseValue * move.PeakDeceleration.BaseValue;
+			double decelerationEnd = (extra - inertiaForce) / efficiency;
+			double decelerationStart = decelerationEnd + friction * speed / efficiency;
+			double squares = ta * (accelerationStart * accelerationStart + accelerationStart * accelerationEnd + accelerationEnd * accelerationEnd) / 3
+				+ tt * traverse * traverse
+				+ td * (decelerationStart * decelerationStart + decelerationStart * decelerationEnd + decelerationEnd * decelerationEnd) / 3
+				+ tw * Math.Pow(move.TotalDwellForce.BaseValue, 2);
+			Assert.Equal(Math.Sqrt(squares / (ta + tt + td + tw)), move.TotalRmsForce.BaseValue, 9);
+		}
+
 		private static TypedEntryControl Entry(Form form, string name)
 		{
 			return (TypedEntryControl)form.Controls.Find(name, true).Single();

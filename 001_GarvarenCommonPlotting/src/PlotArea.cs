@@ -199,7 +199,10 @@ namespace Garvaren.Common.Plotting
 				axisPerPlot = value;
 				// The axis list is rebuilt. With a shared axis, only the first Plot1D gets one.
 				foreach (PlotAxis axis in plotAxes)
+				{
 					Controls.Remove(axis);
+					axis.Dispose();
+				}
 				plotAxes.Clear();
 				foreach (Plot plot in plots)
 				{
@@ -813,6 +816,7 @@ namespace Garvaren.Common.Plotting
 					{
 						plotAxes.Remove(plot1D.Axis);
 						Controls.Remove(plot1D.Axis);
+						plot1D.Axis.Dispose();
 						if (!axisPerPlot)
 						{
 							foreach (Plot p in plots)
@@ -838,6 +842,8 @@ namespace Garvaren.Common.Plotting
 					// the enumerator would throw on the next step.
 					plots.Remove(plot);
 					Controls.Remove(plot);
+					// Disposed, so no paint queued for the plot reaches it without its PlotArea.
+					plot.Dispose();
 					plotData.BoundsChanged -= new EventHandler(plotData_BoundsChanged);
 					SetDataBounds();
 					if (!initializing)
@@ -871,13 +877,17 @@ namespace Garvaren.Common.Plotting
 			List<PlotAxis> oldPlotAxes = new List<PlotAxis>(plotAxes);
 			plotAxes.Clear();
 			foreach (PlotAxis axis in oldPlotAxes)
+			{
 				Controls.Remove(axis);
+				axis.Dispose();
+			}
 
 			List<Plot> oldPlots = new List<Plot>(plots);
 			plots.Clear();
 			foreach (Plot plot in oldPlots)
 			{
 				Controls.Remove(plot);
+				plot.Dispose();
 				plot.PlotData.BoundsChanged -= new EventHandler(plotData_BoundsChanged);
 			}
 			currentlyDragging = Dragging.None;

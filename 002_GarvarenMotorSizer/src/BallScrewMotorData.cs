@@ -196,7 +196,7 @@ namespace Garvaren.MotorSizer
 		/// </summary>
 		private void setMotorForStage()
 		{
-			if( this.currentStage != null )
+			if( this.Stage != null )
 			{
 				//set the motor to the recommended motor (if there's a recommended motor), otherwise to the default motor
 				if( this.Stage.Motor != "Unknown" )
@@ -209,7 +209,7 @@ namespace Garvaren.MotorSizer
 
 		private void calculatePeakTorque()
 		{
-			if( ! this.peakTorque.UserEntered && this.currentMotor != null )
+			if( ! this.peakTorque.UserEntered && this.Motor != null )
 			{
 				this.peakTorque.BaseValue = this.Motor.PeakTorque;
 				this.OnPropertyChanged (new System.ComponentModel.PropertyChangedEventArgs("PeakTorque"));

@@ -632,14 +632,12 @@ namespace Garvaren.MotorSizer
                 }
 
 
-                // This compares against the sequence's own currentMotor, not the motor passed in,
-                // so the torque check always reflects the selected motor.
-                if (totalRmsTorque.BaseValue >= currentMotor.ContinuousTorque.BaseValue)
+                if (totalRmsTorque.BaseValue >= motor.ContinuousTorque.BaseValue)
                 {
                     errorString.AppendLine("Continuous stall force exceeds motor rating");
                     motorValid = false;
                 }
-                else if (totalRmsTorque.BaseValue >= currentMotor.ContinuousTorque.BaseValue * 0.95)
+                else if (totalRmsTorque.BaseValue >= motor.ContinuousTorque.BaseValue * 0.95)
                 {
                     errorString.AppendLine("Warning: continuous stall force is within 5% of rated value");
                     motorValid = false;

@@ -47,7 +47,7 @@ namespace Garvaren.MotorSizer
 		{
 			// Stretches the comments box to 8 pixels above the page bottom, but never below 20
 			// pixels high.
-			commentsTextBox.Height = Math.Max(Bottom - commentsTextBox.Top - 8, 20);
+			commentsTextBox.Height = Math.Max(ClientSize.Height - commentsTextBox.Top - 8, 20);
 		}
 
         #endregion
@@ -125,9 +125,9 @@ namespace Garvaren.MotorSizer
 				{
 					string strKey = string.Format("{0} :", pair.Key);
                     SizeF sizeKey = MeasureString(strKey, midpoint - left - PrintConstants.Padding, font, g);
-                    // The value is measured against the key column width less two paddings, not
-                    // the width to the right of midpoint.
-                    SizeF sizeValue = MeasureString(pair.Value, midpoint - left - (PrintConstants.Padding * 2), font, g);
+                    // The value is measured against the width from midpoint to the list's right
+                    // edge, less two paddings.
+                    SizeF sizeValue = MeasureString(pair.Value, left + width - midpoint - (PrintConstants.Padding * 2), font, g);
 					float fltHeight = Math.Max(sizeKey.Height, sizeValue.Height);
 
 					if (top + fltHeight >= bottomCutoff)

@@ -753,7 +753,7 @@ namespace Garvaren.MotorSizer
                 valueText = move.Name;
                 // Each pass that finds the rotated name taller than its column deepens the header
                 // band by 10 and measures again with the wider limit; the loop stops once the name
-                // fits or its measured width reaches two thirds of the page height.
+                // fits or the header band reaches two thirds of the page height.
                 do
                 {
                     valueSize = this.MeasureString(valueText, tableTop - PrintConstants.Padding * 2, PrintConstants.TextFont, g);
@@ -761,7 +761,7 @@ namespace Garvaren.MotorSizer
                     {
                         tableTop += 10;
                     }
-                } while (valueSize.Height - PrintConstants.Padding * 2 > moveColumnWidth && valueSize.Width < y * 2 / 3);
+                } while (valueSize.Height - PrintConstants.Padding * 2 > moveColumnWidth && tableTop < y * 2 / 3);
                 this.DrawString(valueText, -tableTop + PrintConstants.Padding, y2 + PrintConstants.Padding, valueSize, PrintConstants.TextFont, PrintConstants.TextBrush, g);
                 y2 += moveColumnWidth;
             }

@@ -107,15 +107,15 @@ namespace Garvaren.MotorSizer {
             foreach (RotaryMoveData rotaryMove in moves) {
                 rowValue = rotaryMove.Name;
                 // Widens the header in steps of 10 until the wrapped name's height (its horizontal
-                // extent once rotated) fits the move column width. It stops early once the text
-                // width reaches two thirds of Bottom, so the header cannot grow without limit.
+                // extent once rotated) fits the move column width. It stops early once the header
+                // reaches two thirds of Bottom, so the header cannot grow without limit.
                 do {
                     rowValueSize = MeasureString(rowValue, header - PrintConstants.Padding * 2.0f, PrintConstants.TextFont, g);
                     if (rowValueSize.Height - PrintConstants.Padding * 2 > moveColumnWidth) {
                         header += 10;
                     }
                 }
-                while (rowValueSize.Height - PrintConstants.Padding * 2 > moveColumnWidth && rowValueSize.Width < Bottom * 2 / 3);
+                while (rowValueSize.Height - PrintConstants.Padding * 2 > moveColumnWidth && header < Bottom * 2 / 3);
                 DrawString(rowValue, -header + PrintConstants.Padding, moveColumnHeight + PrintConstants.Padding, rowValueSize, PrintConstants.TextFont, PrintConstants.TextBrush, g);
                 moveColumnHeight += moveColumnWidth;
             }

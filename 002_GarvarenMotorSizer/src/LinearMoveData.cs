@@ -109,11 +109,11 @@ namespace Garvaren.MotorSizer
 					default:
 						accSquared = data.AccelerationTime.BaseValue / Sqr(data.Parent.MechanicalEfficiency.BaseValue) * (
 							Sqr(data.totalLoadMass.BaseValue * data.PeakAcceleration.BaseValue + data.extraForce.BaseValue) +
-							data.AccelerationTime.BaseValue * data.Parent.DynamicFrictionCoefficient.BaseValue * data.extraForce.BaseValue * data.PeakAcceleration.BaseValue +
+							data.AccelerationTime.BaseValue * data.Parent.DynamicFrictionCoefficient.BaseValue * (data.totalLoadMass.BaseValue * data.PeakAcceleration.BaseValue + data.extraForce.BaseValue) * data.PeakAcceleration.BaseValue +
 							Sqr(data.AccelerationTime.BaseValue * data.Parent.DynamicFrictionCoefficient.BaseValue * data.PeakAcceleration.BaseValue) / 3.0);
 						decSquared = data.DecelerationTime.BaseValue / Sqr(data.Parent.MechanicalEfficiency.BaseValue) * (
 							Sqr(data.extraForce.BaseValue - data.totalLoadMass.BaseValue * data.PeakDeceleration.BaseValue) +
-							data.DecelerationTime.BaseValue * data.Parent.DynamicFrictionCoefficient.BaseValue * data.extraForce.BaseValue * data.PeakDeceleration.BaseValue +
+							data.DecelerationTime.BaseValue * data.Parent.DynamicFrictionCoefficient.BaseValue * (data.extraForce.BaseValue - data.totalLoadMass.BaseValue * data.PeakDeceleration.BaseValue) * data.PeakDeceleration.BaseValue +
 							Sqr(data.DecelerationTime.BaseValue * data.Parent.DynamicFrictionCoefficient.BaseValue * data.PeakDeceleration.BaseValue) / 3.0);
 						break;
 				}
@@ -426,10 +426,10 @@ namespace Garvaren.MotorSizer
 			decelerationTime.ValueChanged += calculatePeakAcceleration;
 			accelerationProfileChanged += calculatePeakDeceleration;
 			maximumLinearSpeed.ValueChanged += calculatePeakDeceleration;
-			travelLength.ValueChanged += calculatePeakAcceleration;
-			accelerationTime.ValueChanged += calculatePeakAcceleration;
-			traverseTime.ValueChanged += calculatePeakAcceleration;
-			decelerationTime.ValueChanged += calculatePeakAcceleration;
+			travelLength.ValueChanged += calculatePeakDeceleration;
+			accelerationTime.ValueChanged += calculatePeakDeceleration;
+			traverseTime.ValueChanged += calculatePeakDeceleration;
+			decelerationTime.ValueChanged += calculatePeakDeceleration;
 			peakAcceleration.ValueChanged += calculatePeakOverallAcceleration;
 			peakDeceleration.ValueChanged += calculatePeakOverallAcceleration;
 			parentChanged += calculateTotalLoadMass;

@@ -573,8 +573,9 @@ namespace Garvaren.MotorSizer
 				totalMass += moveData.LoadMass.BaseValue;
 			}
 			// The load mass is the average across the moves, not their sum. For example, loads of
-			// 2 kg and 4 kg give 3 kg.
-			totalMass /= moves.Count;
+			// 2 kg and 4 kg give 3 kg. With no moves there is no load.
+			if (moves.Count > 0)
+				totalMass /= moves.Count;
 
 			this.totalMass.BaseValue = stageMass + totalMass;
 			OnPropertyChanged(new PropertyChangedEventArgs("TotalMass"));
@@ -831,12 +832,12 @@ namespace Garvaren.MotorSizer
 
 				// Anything at or over the rating is an error. Anything at or over 95% of the
 				// rating is reported as a warning, but the warning still marks the motor invalid.
-				if (this.totalRmsForce.BaseValue >= this.currentMotor.ContinuousForce.BaseValue)
+				if (this.totalRmsForce.BaseValue >= motor.ContinuousForce.BaseValue)
 				{
 					errorsBuilder.AppendLine("Continuous stall force exceeds motor rating");
 					motorOK = false;
 				}
-				else if (this.totalRmsForce.BaseValue >= this.currentMotor.ContinuousForce.BaseValue * 0.95)
+				else if (this.totalRmsForce.BaseValue >= motor.ContinuousForce.BaseValue * 0.95)
 				{
 					errorsBuilder.AppendLine("Warning: continuous stall force is within 5% of rated value");
 					motorOK = false;

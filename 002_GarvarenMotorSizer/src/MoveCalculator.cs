@@ -178,6 +178,8 @@ namespace Garvaren.MotorSizer
 			// Handlers attach to the Value objects assigned above. Replacing a Value later needs a
 			// suppress and resume around it.
 			ResumeEvents();
+			// A change of profile recalculates as a change of the quantity to calculate does.
+			accelerationTypeComboBox.SelectedIndexChanged += new System.EventHandler(this.entryRadioButton_CheckedChanged);
 		}
 
 		private void Calculate(TypedEntryControl whatChanged)

@@ -197,11 +197,10 @@ namespace Garvaren.MotorSizer
 
                 // Fill in when the moves start
                 moveStartTimes[seqIndex] = new List<double>();
-                // Takes the time of the last sample in each block of NumPoints samples. With 1001
-                // points and 3003 samples, that is indices 1000, 2001 and 3002. A partial block at
-                // the end adds no entry. The resulting list is passed to all three lines of this
-                // sequence.
-                for (int timeIndex = NumPoints - 1; timeIndex < temp.TimeData.GetLength(0); timeIndex += NumPoints)
+                // Takes the time of the first sample in each block of NumPoints samples. With 1001
+                // points and 3003 samples, that is indices 0, 1001 and 2002. The resulting list is
+                // passed to all three lines of this sequence.
+                for (int timeIndex = 0; timeIndex < temp.TimeData.GetLength(0); timeIndex += NumPoints)
                 {
                     moveStartTimes[seqIndex].Add(temp.TimeData[timeIndex]);
                 }      

@@ -564,10 +564,10 @@ namespace Garvaren.MotorSizer
 
             this.accelerationProfileChanged += this.calculatePeakDeceleration;
             this.maximumRotarySpeed.ValueChanged += this.calculatePeakDeceleration;
-            this.travelLength.ValueChanged += this.calculatePeakAcceleration;
-            this.accelerationTime.ValueChanged += this.calculatePeakAcceleration;
-            this.traverseTime.ValueChanged += this.calculatePeakAcceleration;
-            this.decelerationTime.ValueChanged += this.calculatePeakAcceleration;
+            this.travelLength.ValueChanged += this.calculatePeakDeceleration;
+            this.accelerationTime.ValueChanged += this.calculatePeakDeceleration;
+            this.traverseTime.ValueChanged += this.calculatePeakDeceleration;
+            this.decelerationTime.ValueChanged += this.calculatePeakDeceleration;
 
             this.peakAcceleration.ValueChanged += this.calculatePeakOverallAcceleration;
             this.peakDeceleration.ValueChanged += this.calculatePeakOverallAcceleration;
@@ -612,6 +612,8 @@ namespace Garvaren.MotorSizer
             this.decelerationTime.ValueChanged += this.calculatePeakCurrent;
             this.totalDecelerationTorque.ValueChanged += this.calculatePeakCurrent;
             this.totalAccelerationTorque.ValueChanged += this.calculatePeakCurrent;
+            this.torqueConstantChanged += this.calculatePeakCurrent;
+            this.parentChanged += this.calculatePeakCurrent;
 
             this.totalRmsTorque.ValueChanged += this.calculateRmsCurrent;
             this.torqueConstantChanged += this.calculateRmsCurrent;

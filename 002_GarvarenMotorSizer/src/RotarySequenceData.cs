@@ -583,11 +583,11 @@ namespace Garvaren.MotorSizer {
                 }
 
                 // Check torque
-                if (totalRmsTorque.BaseValue >= currentMotor.ContinuousTorque.BaseValue) {
+                if (totalRmsTorque.BaseValue >= motor.ContinuousTorque.BaseValue) {
                     builder.AppendLine("Continuous stall torque exceeds motor rating");
                     valid = false;
                 }
-                else if (totalRmsTorque.BaseValue >= currentMotor.ContinuousTorque.BaseValue * 0.95) {
+                else if (totalRmsTorque.BaseValue >= motor.ContinuousTorque.BaseValue * 0.95) {
                     builder.AppendLine("Warning: continuous stall torque is within 5% of rated value");
                     valid = false;
                 }

@@ -264,6 +264,10 @@ namespace Garvaren.MotorSizer
 				{
 					stage = motorsDataSet.LinearStage.Rows[0];
 				}
+				else if (motorData is BallScrewMotorData)
+				{
+					stage = motorsDataSet.BallScrewStage.Rows[0];
+				}
 				else
 				{
 					stage = motorsDataSet.RotaryStage.Rows[0];

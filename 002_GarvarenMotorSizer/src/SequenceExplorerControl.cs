@@ -387,6 +387,8 @@ namespace Garvaren.MotorSizer
             plotSeparator.Visible = true;
             this.cutToolStripMenuItem.Visible = true;
             copyToolStripMenuItem.Visible = true;
+            this.pasteToolStripMenuItem.Visible = true;
+            this.pasteToolStripMenuItem.Enabled = this.CanPaste();
             editSeparator.Visible = true;
             renameToolStripMenuItem.Visible = true;
             deleteToolStripMenuItem.Visible = true;

@@ -219,8 +219,13 @@ namespace Garvaren.MotorSizer
                     }
                     else
                     {
-                        // Keeps the typed number and reinterprets it in the newly chosen unit.
-                        unitableValue.UserValue = Convert.ToDouble(valueTextBox.Text);
+                        // Keeps the typed number and reinterprets it in the newly chosen unit. A box
+                        // that shows no number, such as "Undefined", keeps the value.
+                        Double typedValue;
+                        if (Double.TryParse(valueTextBox.Text, out typedValue))
+                        {
+                            unitableValue.UserValue = typedValue;
+                        }
                     }
                 }
             }
@@ -375,12 +380,15 @@ namespace Garvaren.MotorSizer
         {
             try
             {
-                // After a failed format, the first data binding is re-read before formatting
-                // again.
+                // After a failed format, the first data binding, where there is one, is re-read
+                // before formatting again.
                 if (overflow)
                 {
                     overflow = false;
-                    valueTextBox.DataBindings[0].ReadValue();
+                    if (valueTextBox.DataBindings.Count > 0)
+                    {
+                        valueTextBox.DataBindings[0].ReadValue();
+                    }
                 }
                 if (Double.IsInfinity(value))
                 {
@@ -432,6 +440,10 @@ namespace Garvaren.MotorSizer
             if (disposing && components != null)
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                Properties.Settings.Default.PropertyChanged -= new PropertyChangedEventHandler(settings_PropertyChanged);
             }
             base.Dispose(disposing);
         }

@@ -98,8 +98,7 @@ namespace Garvaren.MotorSizer
             }
             set
             {
-                // Does not set userEntered, unlike UserValue; only hasValue is raised.
-                hasValue = true;
+                userEntered = true;
                 this.BaseValue = value;
             }
         }
