@@ -99,6 +99,7 @@ namespace Garvaren.MotorSizer
             set
             {
                 userEntered = true;
+                hasValue = true;
                 this.BaseValue = value;
             }
         }
