@@ -299,17 +299,12 @@ namespace Garvaren.Tests
 			this.form.Controls.Add(page);
 			page.ShowPage(sequence);
 
-			bool printed = false;
 			using (Bitmap bitmap = new Bitmap(1100, 850))
 			using (Graphics g = Graphics.FromImage(bitmap))
 			{
 				PrintPageEventArgs args = new PrintPageEventArgs(g, new Rectangle(50, 50, 1000, 750), new Rectangle(0, 0, 1100, 850), new PageSettings());
-				System.Threading.Thread thread = new System.Threading.Thread(() => { page.Print(args); printed = true; });
-				thread.IsBackground = true;
-				thread.Start();
-				Assert.True(thread.Join(30000), "still printing after 30 s");
+				PlottingTests.FinishesInTime(() => page.Print(args));
 			}
-			Assert.True(printed);
 		}
 
 		[Fact]

@@ -58,7 +58,7 @@ namespace Garvaren.Tests
 		/// Runs the action on a thread of its own, so a loop that never ends fails the test
 		/// instead of holding up the run.
 		/// </summary>
-		private static void FinishesInTime(ThreadStart action)
+		internal static void FinishesInTime(ThreadStart action)
 		{
 			Exception failure = null;
 			Thread thread = new Thread(delegate()
