@@ -783,10 +783,9 @@ namespace Garvaren.Common.Plotting
 			HitLocation hl1 = HitTest(point1, bounds), hl2 = HitTest(point2, bounds);
 
 			// The bits differ when exactly one point lies beyond that side, meaning the segment
-			// spans the rectangle's X range boundary. Bits 1/2 cover left/right, and bits 8/4
-			// cover bottom/top below.
-			bool fullXBounds = ((int)hl1 & 2) != ((int)hl2 & 2) || ((int)hl1 & 1) != ((int)hl2 & 1);
-			bool fullYBounds = ((int)hl1 & 8) != ((int)hl2 & 8) || ((int)hl1 & 4) != ((int)hl2 & 4);
+			// spans the rectangle's X range boundary; the same holds for bottom/top below.
+			bool fullXBounds = (hl1 & HitLocation.Right) != (hl2 & HitLocation.Right) || (hl1 & HitLocation.Left) != (hl2 & HitLocation.Left);
+			bool fullYBounds = (hl1 & HitLocation.Bottom) != (hl2 & HitLocation.Bottom) || (hl1 & HitLocation.Top) != (hl2 & HitLocation.Top);
 			// True when both points sit within the X range, so horizontally the segment is
 			// entirely in view.
 			bool intersectsX = !fullXBounds && (hl1 & HitLocation.Left) != HitLocation.Left && (hl1 & HitLocation.Right) != HitLocation.Right;
