@@ -249,9 +249,7 @@ namespace Garvaren.Common.Plotting
 
                     foreach (double val in xValueLines)
                     {
-                        // Calculate actual x value of time point value
-                        double xVal = (double)val;
-                        PointF xPoint1 = scale.PlotPointToPointF(new PlotPoint(0, xVal, 0, null));
+                        PointF xPoint1 = scale.PlotPointToPointF(new PlotPoint(0, val, 0, null));
                         // Draw x axis line
                         if ((xPoint1.X >= graphBounds.XMin) &&
                             (xPoint1.X <= graphBounds.XMax))
@@ -265,7 +263,6 @@ namespace Garvaren.Common.Plotting
                     {
                         foreach (double yVal in plotData.YValueLines)
                         {
-                            double yLineVal = (double)yVal;
                             // The dash pattern repeats every 10 px, so x0 is moved back to a
                             // multiple of 10 from the plot's left edge. Example: Left 50 and a
                             // clipped start of 73 give x0 = 70. Repaints with different clip
@@ -274,7 +271,7 @@ namespace Garvaren.Common.Plotting
                             // Start this at the same horizontal location each time to give the interpretation
                             // of these lines having a fixed unit horizontal locations as the graph is zoomed.
                             x0 -= (x0 - rectPlot.Left) % 10;
-                            PointF yPoint1 = scale.PlotPointToPointF(new PlotPoint(0, 0, yLineVal, null));
+                            PointF yPoint1 = scale.PlotPointToPointF(new PlotPoint(0, 0, yVal, null));
                             if (yPoint1.Y >= graphBounds.YMin &&
                                 yPoint1.Y <= graphBounds.YMax)
                             {
@@ -456,8 +453,7 @@ namespace Garvaren.Common.Plotting
                 // crossing.
                 previousPoint = plotLine[0];
                 previousPointInBounds = false;
-                PlotBounds plotLineDataBounds = plotLine.DataBounds;
-                for (int i = plotLineDataBounds.TMin; i <= plotLine.DataBounds.TMax; i++)
+                for (int i = plotLine.DataBounds.TMin; i <= plotLine.DataBounds.TMax; i++)
                 {
                     point = plotLine[i];
                     pointInBounds = (point.X >= viewBounds.XMin) && (point.X <= viewBounds.XMax);

@@ -323,9 +323,7 @@ namespace Garvaren.Common.Plotting
 				{
 					foreach (double val in plotData.XValueLines)
 					{
-						// Calculate actual x value of time point value
-						double xVal = (double)val;
-						PointF xPoint1 = scale.PlotPointToPointF(new PlotPoint(0, xVal, 0, null));
+						PointF xPoint1 = scale.PlotPointToPointF(new PlotPoint(0, val, 0, null));
 						// Draw x axis line
 						if ((xPoint1.X >= graphBounds.XMin) &&
 							(xPoint1.X <= graphBounds.XMax))
@@ -338,9 +336,7 @@ namespace Garvaren.Common.Plotting
 				{
 					foreach (double val in plotData.YValueLines)
 					{
-						// Calculate actual y value of time point value
-						double yVal = (double)val;
-						PointF yPoint1 = scale.PlotPointToPointF(new PlotPoint(0, 0, yVal, null));
+						PointF yPoint1 = scale.PlotPointToPointF(new PlotPoint(0, 0, val, null));
 						// Draw y axis line
 						if ((yPoint1.Y >= graphBounds.YMin) &&
 							(yPoint1.Y <= graphBounds.YMax))

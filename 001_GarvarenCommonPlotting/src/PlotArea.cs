@@ -1061,7 +1061,7 @@ namespace Garvaren.Common.Plotting
 					// Hidden plots are parked at the top with their minimum height, so they do not
 					// push the visible plots down.
 					plot.Left = left;
-					plot.Top = this.Padding.Top;;
+					plot.Top = this.Padding.Top;
 					plot.Width = plotWidth;
 					plot.Height = plot.MinimumSize.Height;
 					if (axisPerPlot && (plot is Plot1D))

@@ -324,9 +324,8 @@ namespace Garvaren.Common.Plotting {
                     // PointScaler AxisVals which gets its values from
                     // methods in XAxis or YAxis inheritance objects
                     foreach (double axisVal in AxisVals) {
-                        double x = (double) axisVal;
                         PointF locAxisTick = 
-                            pointScaler.PlotPointToPointF(new PlotPoint(0, x, 0.0, null));
+                            pointScaler.PlotPointToPointF(new PlotPoint(0, axisVal, 0.0, null));
                         // The tick runs 4 px down from the axis line, and the labels start at +6,
                         // leaving a 2 px gap.
                         g.DrawLine(
@@ -335,7 +334,7 @@ namespace Garvaren.Common.Plotting {
                         );
                         // Rounding to four places hides floating-point noise, so
                         // 0.30000000000000004 prints as "0.3". ToString uses the current culture.
-                        string label = System.Math.Round(x,4).ToString();
+                        string label = System.Math.Round(axisVal,4).ToString();
                         SizeF metrics = g.MeasureString(label, this.Font);
                         // The label is centred under its tick, but its left edge is capped so it
                         // ends at most 5 px past the right edge. For example, a tick at 405 with a

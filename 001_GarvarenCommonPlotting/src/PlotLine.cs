@@ -150,7 +150,7 @@ namespace Garvaren.Common.Plotting
 
                     if (XUnits != string.Empty)
                     {
-                        axisText += (axisText == String.Empty ? "" : " ") + "(" + (string)XUnits + ")";
+                        axisText += (axisText == String.Empty ? "" : " ") + "(" + XUnits + ")";
                     }
 
                     return axisText;
@@ -234,7 +234,7 @@ namespace Garvaren.Common.Plotting
 
                 if (YUnits != string.Empty)
                 {
-                    axisText += (axisText == String.Empty ? "" : " ") + "(" + (string)YUnits + ")";
+                    axisText += (axisText == String.Empty ? "" : " ") + "(" + YUnits + ")";
                 }
 
                 return axisText;
