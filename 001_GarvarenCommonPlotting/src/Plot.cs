@@ -282,16 +282,16 @@ namespace Garvaren.Common.Plotting
 				// data. For example Y 5..20 becomes 0..20, and -30..-10 becomes -30..0.
 				if (Parent != null && Parent.ShowZeroLine)
 				{
-					double maxYVal = plotData.IsPhase ? -180 : 0;
+					double zeroVal = plotData.IsPhase ? -180 : 0;
 					// Only one side ever moves. If YMin is above the limit, YMax is too, so only
 					// YMin needs lowering, and the reverse holds for YMax.
-					if (tmpDefaultViewBounds.YMin > maxYVal)
+					if (tmpDefaultViewBounds.YMin > zeroVal)
 					{
-						tmpDefaultViewBounds.YMin = maxYVal;
+						tmpDefaultViewBounds.YMin = zeroVal;
 					}
-					else if (tmpDefaultViewBounds.YMax < maxYVal)
+					else if (tmpDefaultViewBounds.YMax < zeroVal)
 					{
-						tmpDefaultViewBounds.YMax = maxYVal;
+						tmpDefaultViewBounds.YMax = zeroVal;
 					}
 				}
 				defaultViewBounds = tmpDefaultViewBounds;
@@ -320,14 +320,14 @@ namespace Garvaren.Common.Plotting
 				// zero line.
 				if (Parent != null && Parent.ShowZeroLine)
 				{
-					double maxYVal = plotData.IsPhase ? -180 : 0;
-					if (tmpViewBounds.YMin > maxYVal)
+					double zeroVal = plotData.IsPhase ? -180 : 0;
+					if (tmpViewBounds.YMin > zeroVal)
 					{
-						tmpViewBounds.YMin = maxYVal;
+						tmpViewBounds.YMin = zeroVal;
 					}
-					else if (tmpViewBounds.YMax < maxYVal)
+					else if (tmpViewBounds.YMax < zeroVal)
 					{
-						tmpViewBounds.YMax = maxYVal;
+						tmpViewBounds.YMax = zeroVal;
 					}
 				}
 				viewBounds = tmpViewBounds;

@@ -1837,12 +1837,12 @@ namespace Garvaren.Common.Plotting
 		        System.Reflection.Assembly.GetExecutingAssembly().GetModules();
 		    // The cursor is read from the native resources of this assembly's first module;
 		    // DefaultCursor is used when it is not found.
-		    IntPtr hCursor = Marshal.GetHINSTANCE(modules[0]);
+		    IntPtr hInstance = Marshal.GetHINSTANCE(modules[0]);
 
 		    IntPtr handle = IntPtr.Zero;
 		    try
 		    {
-		        handle = LoadImage(hCursor, new IntPtr(id), IMAGE_CURSOR, 0, 0, 0);
+		        handle = LoadImage(hInstance, new IntPtr(id), IMAGE_CURSOR, 0, 0, 0);
 		    }
 		    catch (TypeLoadException)
 		    {

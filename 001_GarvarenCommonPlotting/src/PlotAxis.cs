@@ -314,7 +314,7 @@ namespace Garvaren.Common.Plotting {
                 // Nothing is drawn unless the data reaches past zero, so an empty plot leaves a
                 // blank strip.
                 using (Pen axisPen = new Pen(this.Parent.AxisColor, 1.0f))
-                using (Brush axisFont = new SolidBrush(this.Parent.AxisColor)) {
+                using (Brush axisBrush = new SolidBrush(this.Parent.AxisColor)) {
                     g.DrawLine(
                         axisPen, rectPlot.Left, rectPlot.Top, rectPlot.Right,
                         rectPlot.Top
@@ -340,7 +340,7 @@ namespace Garvaren.Common.Plotting {
                         // ends at most 5 px past the right edge. For example, a tick at 405 with a
                         // 30 px label and Right at 410 gives min(390, 385) = 385.
                         g.DrawString(
-                            label, this.Font, axisFont, System.Math.Min(
+                            label, this.Font, axisBrush, System.Math.Min(
                                 locAxisTick.X - metrics.Width / 2.0f, rectPlot.Right
                                     - metrics.Width + 5f
                             ), rectPlot.Top + 6
@@ -355,7 +355,7 @@ namespace Garvaren.Common.Plotting {
                     // Integer division halves the width, so an odd width shifts the caption left
                     // by half a pixel.
                     g.DrawString(
-                        axisLabel, this.Font, axisFont,
+                        axisLabel, this.Font, axisBrush,
                         rectPlot.Left + rectPlot.Width / 2 - s.Width / 2.0f,
                         textTop
                     );
