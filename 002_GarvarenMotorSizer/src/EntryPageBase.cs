@@ -69,11 +69,11 @@ namespace Garvaren.MotorSizer
 		{
 			// Only direct children are converted; entry controls nested inside containers keep
 			// their units.
-			foreach (Control i in Controls)
+			foreach (Control control in Controls)
 			{
-				if (i is TypedEntryControl)
+				if (control is TypedEntryControl)
 				{
-					((TypedEntryControl)i).SetUnitSystem(unitSystem);
+					((TypedEntryControl)control).SetUnitSystem(unitSystem);
 				}
 			}
 		}

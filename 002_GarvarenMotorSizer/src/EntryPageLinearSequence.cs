@@ -79,9 +79,9 @@ namespace Garvaren.MotorSizer
 		private void InitializeComponent()
 		{
             this.components = new System.ComponentModel.Container();
-            Infragistics.Win.UltraWinTree.Override resources = new Infragistics.Win.UltraWinTree.Override();
+            Infragistics.Win.UltraWinTree.Override override1 = new Infragistics.Win.UltraWinTree.Override();
             Infragistics.Win.Appearance appearance1 = new Infragistics.Win.Appearance();
-            System.ComponentModel.ComponentResourceManager resources2 = new System.ComponentModel.ComponentResourceManager(typeof(EntryPageLinearSequence));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(EntryPageLinearSequence));
             this.sequenceData = new Garvaren.MotorSizer.LinearSequenceData();
             this.bindingSource = new System.Windows.Forms.BindingSource(this.components);
             this.finalCoilTemperatureEntry = new TypedEntryControl();
@@ -148,9 +148,9 @@ namespace Garvaren.MotorSizer
             this.sequenceData.Comment = "";
             this.sequenceData.Cooling = Garvaren.MotorSizer.Cooling.NoCooling;
             this.sequenceData.Name = "";
-            appearance1.Image = resources2.GetObject("appearance1.Image");
-            resources.NodeAppearance = appearance1;
-            this.sequenceData.Override = resources;
+            appearance1.Image = resources.GetObject("appearance1.Image");
+            override1.NodeAppearance = appearance1;
+            this.sequenceData.Override = override1;
             this.sequenceData.Text = "";
             // 
             // bindingSource
@@ -845,7 +845,6 @@ namespace Garvaren.MotorSizer
             // One divider is drawn at the left edge of each move column.
             foreach (MoveData move in moves)
             {
-                LinearMoveData linearMove = (LinearMoveData)move;
                 g.DrawLine(PrintConstants.TablePen, x3, 0, x3, summaryHeight);
                 x3 += moveColumnWidth;
             }

@@ -53,7 +53,7 @@ namespace Garvaren.MotorSizer {
         /// </summary>
         private void InitializeComponent() {
             this.components = new System.ComponentModel.Container();
-            Infragistics.Win.UltraWinTree.Override overrideColorTrees1 = new Infragistics.Win.UltraWinTree.Override();
+            Infragistics.Win.UltraWinTree.Override override1 = new Infragistics.Win.UltraWinTree.Override();
             Infragistics.Win.Appearance appearance1 = new Infragistics.Win.Appearance();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(EntryPageRotarySequence));
             this.sequenceData = new Garvaren.MotorSizer.RotarySequenceData();
@@ -115,8 +115,8 @@ namespace Garvaren.MotorSizer {
             this.sequenceData.Cooling = Garvaren.MotorSizer.Cooling.NoCooling;
             this.sequenceData.Name = "";
             appearance1.Image = resources.GetObject("appearance1.Image");
-            overrideColorTrees1.NodeAppearance = appearance1;
-            this.sequenceData.Override = overrideColorTrees1;
+            override1.NodeAppearance = appearance1;
+            this.sequenceData.Override = override1;
             this.sequenceData.Text = "";
             // 
             // bindingSource

@@ -193,28 +193,28 @@ namespace Garvaren.MotorSizer
             this.accelerationPlots = new Plot[numSequences];
             for (int seqIndex = 0; seqIndex < numSequences; seqIndex++)
             {
-                MotorSizerPlotData temp = this.sequences[seqIndex].GeneratePlot(NumPoints);
+                MotorSizerPlotData sequencePlot = this.sequences[seqIndex].GeneratePlot(NumPoints);
 
                 // Fill in when the moves start
                 moveStartTimes[seqIndex] = new List<double>();
                 // Takes the time of the first sample in each block of NumPoints samples. With 1001
                 // points and 3003 samples, that is indices 0, 1001 and 2002. The resulting list is
                 // passed to all three lines of this sequence.
-                for (int timeIndex = 0; timeIndex < temp.TimeData.GetLength(0); timeIndex += NumPoints)
+                for (int timeIndex = 0; timeIndex < sequencePlot.TimeData.GetLength(0); timeIndex += NumPoints)
                 {
-                    moveStartTimes[seqIndex].Add(temp.TimeData[timeIndex]);
+                    moveStartTimes[seqIndex].Add(sequencePlot.TimeData[timeIndex]);
                 }      
 
                 // Add the plot lines
                 this.plotArea.Add(new PlotData(
-                    temp.TimeData,
-                    temp.AccelerationData,
+                    sequencePlot.TimeData,
+                    sequencePlot.AccelerationData,
                     "Time",
                     "Accel.",
                     "",
                     this.sequenceLabels[seqIndex],
-                    new Unit(UnitConverter.GetNamesAttribute(temp.TimeUnit).ShortName, 1),
-                    new Unit(UnitConverter.GetNamesAttribute(temp.AccelerationUnit).ShortName, 1),
+                    new Unit(UnitConverter.GetNamesAttribute(sequencePlot.TimeUnit).ShortName, 1),
+                    new Unit(UnitConverter.GetNamesAttribute(sequencePlot.AccelerationUnit).ShortName, 1),
                     Color.Navy,
                     true,
                     false,
@@ -228,14 +228,14 @@ namespace Garvaren.MotorSizer
                 this.accelerationPlots[seqIndex] = this.plotArea[this.plotArea.Count - 1];
 
                 this.plotArea.Add(new PlotData(
-                    temp.TimeData,
-                    temp.SpeedData,
+                    sequencePlot.TimeData,
+                    sequencePlot.SpeedData,
                     "Time",
                     "Velocity",
                     "",
                     this.sequenceLabels[seqIndex],
-                    new Unit(UnitConverter.GetNamesAttribute(temp.TimeUnit).ShortName, 1),
-                    new Unit(UnitConverter.GetNamesAttribute(temp.SpeedUnit).ShortName, 1),
+                    new Unit(UnitConverter.GetNamesAttribute(sequencePlot.TimeUnit).ShortName, 1),
+                    new Unit(UnitConverter.GetNamesAttribute(sequencePlot.SpeedUnit).ShortName, 1),
                     Color.Teal,
                     true,
                     false,
@@ -246,14 +246,14 @@ namespace Garvaren.MotorSizer
                 this.velocityPlots[seqIndex] = this.plotArea[this.plotArea.Count - 1];
 
                 this.plotArea.Add(new PlotData(
-                    temp.TimeData,
-                    temp.DistanceData,
+                    sequencePlot.TimeData,
+                    sequencePlot.DistanceData,
                     "Time",
                     "Position",
                     "",
                     this.sequenceLabels[seqIndex],
-                    new Unit(UnitConverter.GetNamesAttribute(temp.TimeUnit).ShortName, 1),
-                    new Unit(UnitConverter.GetNamesAttribute(temp.DistanceUnit).ShortName, 1),
+                    new Unit(UnitConverter.GetNamesAttribute(sequencePlot.TimeUnit).ShortName, 1),
+                    new Unit(UnitConverter.GetNamesAttribute(sequencePlot.DistanceUnit).ShortName, 1),
                     Color.DarkMagenta,
                     true,
                     false,

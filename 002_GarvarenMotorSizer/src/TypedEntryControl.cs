@@ -295,10 +295,9 @@ namespace Garvaren.MotorSizer
 
         private void valueTextBox_MouseUp(object sender, MouseEventArgs e)
         {
-            Point location = e.Location;
             // Selects all only on a click that moves less than 5 px on each axis, so dragging
             // still selects a range.
-            if (Math.Abs(location.X - mouseDownLocation.X) < 5 && Math.Abs(e.Location.Y - mouseDownLocation.Y) < 5)
+            if (Math.Abs(e.Location.X - mouseDownLocation.X) < 5 && Math.Abs(e.Location.Y - mouseDownLocation.Y) < 5)
             {
                 valueTextBox.SelectAll();
             }
