@@ -28,7 +28,7 @@ namespace Garvaren.MotorSizer
 		[ConversionFactors( 1.0d / 60 / 60 * 0.0254, 0.0d )]
 		InchesPerMinute2,
 		[Names( "g", "g-force" )]
-		[ConversionFactors( 9.80665d, 0.0d )]
+		[ConversionFactors( PhysicsConstants.g, 0.0d )]
 		Gs
 	}
 }

@@ -645,7 +645,7 @@ namespace Garvaren.MotorSizer
 				// The load's weight component along the incline, using standard gravity 9.80665
 				// m/s². The angle is taken in radians as the base unit. Example: 2 kg at 30° gives
 				// 2 · 9.80665 · 0.5 ≈ 9.81 N.
-				parallelForce.BaseValue = totalLoadMass.BaseValue * 9.80665 * Math.Sin(inclineAngle.BaseValue);
+				parallelForce.BaseValue = totalLoadMass.BaseValue * PhysicsConstants.g * Math.Sin(inclineAngle.BaseValue);
 			}
 		}
 
