@@ -712,8 +712,8 @@ namespace Garvaren.MotorSizer
         {
             base.CopyTo(destination);
             // This cast throws if the destination is not a BallScrewMoveData.
-            var destinationMotor = (BallScrewMoveData)destination;
-            destinationMotor.AccelerationProfile = accelerationProfile;
+            var destinationMove = (BallScrewMoveData)destination;
+            destinationMove.AccelerationProfile = accelerationProfile;
         }
         #endregion
     }

@@ -712,20 +712,20 @@ namespace Garvaren.MotorSizer
 				}
 				else
 				{
-					double maximumLinearSpeed = travelLength.BaseValue / accelerationTime.BaseValue / (accelerationTime.BaseValue + 2.0 * traverseTime.BaseValue + decelerationTime.BaseValue);
+					double avgAccel = travelLength.BaseValue / accelerationTime.BaseValue / (accelerationTime.BaseValue + 2.0 * traverseTime.BaseValue + decelerationTime.BaseValue);
 					// Profiles outside these three cases leave the previous peak value in place.
 					switch (accelerationProfile)
 					{
 						case AccelerationProfile.Constant:
-							peakAcceleration.BaseValue = 2 * maximumLinearSpeed;
+							peakAcceleration.BaseValue = 2 * avgAccel;
 							break;
 
 						case AccelerationProfile.Triangular:
-							peakAcceleration.BaseValue = 4 * maximumLinearSpeed;
+							peakAcceleration.BaseValue = 4 * avgAccel;
 							break;
 
 						case AccelerationProfile.Sinusoidal:
-							peakAcceleration.BaseValue = Math.PI * maximumLinearSpeed;
+							peakAcceleration.BaseValue = Math.PI * avgAccel;
 							break;
 					}
 				}
@@ -743,19 +743,19 @@ namespace Garvaren.MotorSizer
 				}
 				else
 				{
-					double maximumLinearSpeed = travelLength.BaseValue / decelerationTime.BaseValue / (accelerationTime.BaseValue + 2.0 * traverseTime.BaseValue + decelerationTime.BaseValue);
+					double avgAccel = travelLength.BaseValue / decelerationTime.BaseValue / (accelerationTime.BaseValue + 2.0 * traverseTime.BaseValue + decelerationTime.BaseValue);
 					switch (accelerationProfile)
 					{
 						case AccelerationProfile.Constant:
-							peakDeceleration.BaseValue = 2 * maximumLinearSpeed;
+							peakDeceleration.BaseValue = 2 * avgAccel;
 							break;
 
 						case AccelerationProfile.Triangular:
-							peakDeceleration.BaseValue = 4 * maximumLinearSpeed;
+							peakDeceleration.BaseValue = 4 * avgAccel;
 							break;
 
 						case AccelerationProfile.Sinusoidal:
-							peakDeceleration.BaseValue = Math.PI * maximumLinearSpeed;
+							peakDeceleration.BaseValue = Math.PI * avgAccel;
 							break;
 					}
 				}
@@ -819,13 +819,13 @@ namespace Garvaren.MotorSizer
 						// speed, and an interior maximum. The interior maximum exists only when
 						// m/c is less than half the ramp time, which is checked before it is
 						// computed.
-						double torqueAdded = 0.0;
+						double interiorPeakForce = 0.0;
 						if (totalLoadMass.BaseValue > 0.0 && Parent.DynamicFrictionCoefficient.BaseValue > 0.0 && totalLoadMass.BaseValue / Parent.DynamicFrictionCoefficient.BaseValue < accelerationTime.BaseValue / 2.0)
 						{
-							torqueAdded = Parent.DynamicFrictionCoefficient.BaseValue * maximumLinearSpeed.BaseValue + totalLoadMass.BaseValue * totalLoadMass.BaseValue * peakAcceleration.BaseValue / accelerationTime.BaseValue / Parent.DynamicFrictionCoefficient.BaseValue;
+							interiorPeakForce = Parent.DynamicFrictionCoefficient.BaseValue * maximumLinearSpeed.BaseValue + totalLoadMass.BaseValue * totalLoadMass.BaseValue * peakAcceleration.BaseValue / accelerationTime.BaseValue / Parent.DynamicFrictionCoefficient.BaseValue;
 						}
 						peakAccelerationForce.BaseValue = (Utilities.Max(totalLoadMass.BaseValue * peakAcceleration.BaseValue + Parent.DynamicFrictionCoefficient.BaseValue * maximumLinearSpeed.BaseValue / 2.0,
-							Parent.DynamicFrictionCoefficient.BaseValue * maximumLinearSpeed.BaseValue, torqueAdded)
+							Parent.DynamicFrictionCoefficient.BaseValue * maximumLinearSpeed.BaseValue, interiorPeakForce)
 							+ extraForce.BaseValue) / Parent.MechanicalEfficiency.BaseValue;
 						break;
 					default:
@@ -869,13 +869,13 @@ namespace Garvaren.MotorSizer
 							Fm2) / Parent.MechanicalEfficiency.BaseValue;
 						break;
 					case AccelerationProfile.Triangular:
-						double torqueRemoved = 0.0;
+						double interiorPeakForce = 0.0;
 						if (totalLoadMass.BaseValue > 0.0 && Parent.DynamicFrictionCoefficient.BaseValue > 0.0 && totalLoadMass.BaseValue / Parent.DynamicFrictionCoefficient.BaseValue < decelerationTime.BaseValue / 2.0)
 						{
-							torqueRemoved = -totalLoadMass.BaseValue * totalLoadMass.BaseValue * peakDeceleration.BaseValue / decelerationTime.BaseValue / Parent.DynamicFrictionCoefficient.BaseValue + extraForce.BaseValue;
+							interiorPeakForce = -totalLoadMass.BaseValue * totalLoadMass.BaseValue * peakDeceleration.BaseValue / decelerationTime.BaseValue / Parent.DynamicFrictionCoefficient.BaseValue + extraForce.BaseValue;
 						}
 						peakDecelerationForce.BaseValue = Utilities.MaxAbs(-totalLoadMass.BaseValue * peakDeceleration.BaseValue + Parent.DynamicFrictionCoefficient.BaseValue * maximumLinearSpeed.BaseValue / 2.0 + extraForce.BaseValue,
-							Parent.DynamicFrictionCoefficient.BaseValue * maximumLinearSpeed.BaseValue + extraForce.BaseValue, extraForce.BaseValue, torqueRemoved) / Parent.MechanicalEfficiency.BaseValue;
+							Parent.DynamicFrictionCoefficient.BaseValue * maximumLinearSpeed.BaseValue + extraForce.BaseValue, extraForce.BaseValue, interiorPeakForce) / Parent.MechanicalEfficiency.BaseValue;
 						break;
 					default:
 						peakDecelerationForce.BaseValue = Utilities.MaxAbs(Parent.DynamicFrictionCoefficient.BaseValue * peakAcceleration.BaseValue * accelerationTime.BaseValue + extraForce.BaseValue - totalLoadMass.BaseValue * peakDeceleration.BaseValue, extraForce.BaseValue - totalLoadMass.BaseValue * peakDeceleration.BaseValue) / Parent.MechanicalEfficiency.BaseValue;
@@ -1149,9 +1149,8 @@ namespace Garvaren.MotorSizer
 						double Am = Apk / (t1 / 2.0);
 						double Dm = Dpk / ((t3 - t2) / 2.0);
 						// The speed reached is the area of the acceleration triangle, Apk·t1/2.
-						double e2 = Apk * t1 / 2.0;
-						double Xf1 = e2 * t1 / 2.0;
-						double Vf1 = e2;
+						double Vf1 = Apk * t1 / 2.0;
+						double Xf1 = Vf1 * t1 / 2.0;
 						double Vf2 = Vf1;
 						double Xf2 = Xf1 + Vf1 * (t2 - t1);
 						double Xf3 = Xf2 + Vf2 * (t3 - t2) / 2.0;
@@ -1509,14 +1508,14 @@ namespace Garvaren.MotorSizer
 			{
 				if (typeof(IUnitableEmptiableWithEvents).IsAssignableFrom(publicProperty.PropertyType))
 				{
-					IUnitableEmptiableWithEvents retValIUnitableEmptiableWithEvents = publicProperty.GetValue(retVal, null) as IUnitableEmptiableWithEvents;
-					IUnitableEmptiableWithEvents thisIUnitableEmptiableWithEvents = publicProperty.GetValue(this, null) as IUnitableEmptiableWithEvents;
-					if (thisIUnitableEmptiableWithEvents.UserEnterable)
+					IUnitableEmptiableWithEvents destination = publicProperty.GetValue(retVal, null) as IUnitableEmptiableWithEvents;
+					IUnitableEmptiableWithEvents source = publicProperty.GetValue(this, null) as IUnitableEmptiableWithEvents;
+					if (source.UserEnterable)
 					{
-						retValIUnitableEmptiableWithEvents.BaseValue = thisIUnitableEmptiableWithEvents.BaseValue;
-						retValIUnitableEmptiableWithEvents.UserEntered = thisIUnitableEmptiableWithEvents.UserEntered;
+						destination.BaseValue = source.BaseValue;
+						destination.UserEntered = source.UserEntered;
 					}
-					retValIUnitableEmptiableWithEvents.Unit = thisIUnitableEmptiableWithEvents.Unit;
+					destination.Unit = source.Unit;
 				}
 			}
 			retVal.AccelerationProfile = this.AccelerationProfile;

@@ -86,7 +86,7 @@ namespace Garvaren.MotorSizer
             // NaN marks that no move has contributed yet, so an all-skipped set yields NaN instead
             // of dividing 0 by 0 by accident.
             double totalTime = double.NaN;
-            double RmsValue = 0.0;
+            double allTorquesSquared = 0.0;
             foreach (RotaryMoveData rotaryMoveData in rotaryDatas)
             {
                 switch (rotaryMoveData.AccelerationProfile)
@@ -113,7 +113,7 @@ namespace Garvaren.MotorSizer
                         // Each phase adds torque squared times its duration. For example, 2² ·
                         // 0.25 + 1² · 1 + 0² · 0.25 + 0² · 1 = 2, over 2.5 s of time, gives an RMS
                         // of sqrt(0.8) ≈ 0.894.
-                        RmsValue += Math.Pow(rotaryMoveData.totalAccelerationTorque.BaseValue, 2) * rotaryMoveData.accelerationTime.BaseValue +
+                        allTorquesSquared += Math.Pow(rotaryMoveData.totalAccelerationTorque.BaseValue, 2) * rotaryMoveData.accelerationTime.BaseValue +
                                  Math.Pow(rotaryMoveData.totalTraverseTorque.BaseValue, 2) * rotaryMoveData.traverseTime.BaseValue +
                                  Math.Pow(rotaryMoveData.totalDecelerationTorque.BaseValue, 2) * rotaryMoveData.decelerationTime.BaseValue +
                                  Math.Pow(rotaryMoveData.totalDwellTorque.BaseValue, 2) * rotaryMoveData.dwellTime.BaseValue;
@@ -173,7 +173,7 @@ namespace Garvaren.MotorSizer
                         double sixthTermTri = Math.Pow(rotaryMoveData.totalDwellTorque.BaseValue, 2) *
                                               rotaryMoveData.dwellTime.BaseValue;
 
-                        RmsValue += firstTermTri + secondTermTri + thirdTermTri + fourthTermTri + fifthTermTri + sixthTermTri;
+                        allTorquesSquared += firstTermTri + secondTermTri + thirdTermTri + fourthTermTri + fifthTermTri + sixthTermTri;
                         // For the triangular and sinusoidal profiles, the denominator is
                         // totalMoveTime. A user-entered total therefore changes the RMS.
                         totalTime += rotaryMoveData.totalMoveTime.BaseValue;
@@ -224,14 +224,14 @@ namespace Garvaren.MotorSizer
                         double sixthTermSin = Math.Pow(rotaryMoveData.totalDwellTorque.BaseValue, 2) *
                                               rotaryMoveData.dwellTime.BaseValue;
 
-                        RmsValue += firstTermSin + secondTermSin + thirdTermSin + fourthTermSin + fifthTermSin + sixthTermSin;
+                        allTorquesSquared += firstTermSin + secondTermSin + thirdTermSin + fourthTermSin + fifthTermSin + sixthTermSin;
                         totalTime += rotaryMoveData.totalMoveTime.BaseValue;
                         break;
                         #endregion
                 }
             }
             // This is NaN when no move contributed, or when totalTime is 0.
-            return Math.Sqrt(RmsValue / totalTime);
+            return Math.Sqrt(allTorquesSquared / totalTime);
         }
         #endregion // Static Methods
 
@@ -1436,8 +1436,8 @@ namespace Garvaren.MotorSizer
         }
         public bool ValidateMotor(RotaryMotorData motor)
         {
-            string nope;
-            return this.ValidateMotor(motor, out nope);
+            string errors;
+            return this.ValidateMotor(motor, out errors);
         }
         private bool ValidateMotor(RotaryMotorData motor, out string errors)
         {
