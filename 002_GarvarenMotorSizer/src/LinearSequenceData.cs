@@ -560,7 +560,7 @@ namespace Garvaren.MotorSizer
 
 		private void calculateTotalMass()
 		{
-			double totalMass = 0;
+			double loadMass = 0;
 			double stageMass = this.MotorData.StageMass.BaseValue;
 			// A stage mass of zero falls back to the coil mass, so the moving mass is never
 			// counted as zero when a coil mass is known.
@@ -570,14 +570,14 @@ namespace Garvaren.MotorSizer
 
 			foreach (LinearMoveData moveData in moves)
 			{
-				totalMass += moveData.LoadMass.BaseValue;
+				loadMass += moveData.LoadMass.BaseValue;
 			}
 			// The load mass is the average across the moves, not their sum. For example, loads of
 			// 2 kg and 4 kg give 3 kg. With no moves there is no load.
 			if (moves.Count > 0)
-				totalMass /= moves.Count;
+				loadMass /= moves.Count;
 
-			this.totalMass.BaseValue = stageMass + totalMass;
+			this.totalMass.BaseValue = stageMass + loadMass;
 			OnPropertyChanged(new PropertyChangedEventArgs("TotalMass"));
 		}
 		#endregion
@@ -855,24 +855,24 @@ namespace Garvaren.MotorSizer
 		{
 			XmlElement thisRoot = base.ToXml(parent);
 			XmlDocument doc = thisRoot.OwnerDocument;
-			XmlElement coolingElement = doc.CreateElement("Cooling");
-			thisRoot.AppendChild(coolingElement);
-			XmlAttribute coolingAttribute = doc.CreateAttribute("value");
-			coolingElement.Attributes.Append(coolingAttribute);
+			XmlElement element = doc.CreateElement("Cooling");
+			thisRoot.AppendChild(element);
+			XmlAttribute attribute = doc.CreateAttribute("value");
+			element.Attributes.Append(attribute);
 			// Cooling is stored by enum name so that FromXml can read it back with Enum.Parse.
-			coolingAttribute.InnerText = cooling.ToString();
+			attribute.InnerText = cooling.ToString();
 
-			coolingElement = doc.CreateElement("Stage");
-			thisRoot.AppendChild(coolingElement);
-			coolingAttribute = doc.CreateAttribute("name");
-			coolingElement.Attributes.Append(coolingAttribute);
-			coolingAttribute.InnerText = this.currentMotor.StageName;
+			element = doc.CreateElement("Stage");
+			thisRoot.AppendChild(element);
+			attribute = doc.CreateAttribute("name");
+			element.Attributes.Append(attribute);
+			attribute.InnerText = this.currentMotor.StageName;
 
-			coolingElement = doc.CreateElement("Motor");
-			thisRoot.AppendChild(coolingElement);
-			coolingAttribute = doc.CreateAttribute("name");
-			coolingElement.Attributes.Append(coolingAttribute);
-			coolingAttribute.InnerText = this.currentMotor.MotorName;
+			element = doc.CreateElement("Motor");
+			thisRoot.AppendChild(element);
+			attribute = doc.CreateAttribute("name");
+			element.Attributes.Append(attribute);
+			attribute.InnerText = this.currentMotor.MotorName;
 
 			return thisRoot;
 		}

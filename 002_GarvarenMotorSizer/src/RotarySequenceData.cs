@@ -434,35 +434,35 @@ namespace Garvaren.MotorSizer {
         /// the moves' own.
         /// </summary>
         internal static MotorSizerPlotData GeneratePlot(System.Collections.Generic.List<MoveData> moves, int pointsPerMove, TimeUnit timeUnit) {
-            AngleUnit[] distances = new AngleUnit[moves.Count];
+            AngleUnit[] distanceUnits = new AngleUnit[moves.Count];
             AngleUnit distanceUnit;
-            AngularSpeedUnit[] speeds = new AngularSpeedUnit[moves.Count];
+            AngularSpeedUnit[] speedUnits = new AngularSpeedUnit[moves.Count];
             AngularSpeedUnit speedUnit;
-            AngularAccelerationUnit[] accelerations = new AngularAccelerationUnit[moves.Count];
+            AngularAccelerationUnit[] accelerationUnits = new AngularAccelerationUnit[moves.Count];
             AngularAccelerationUnit accelerationUnit;
-            TimeUnit[] times = new TimeUnit[moves.Count];
-            System.Collections.Generic.List<MotorSizerPlotData> moveData = new System.Collections.Generic.List<MotorSizerPlotData>(moves.Count);
+            TimeUnit[] timeUnits = new TimeUnit[moves.Count];
+            System.Collections.Generic.List<MotorSizerPlotData> plots = new System.Collections.Generic.List<MotorSizerPlotData>(moves.Count);
 
             // set up unit selection
             for (int i = 0; i < moves.Count; i++) {
                 IRotaryPlotUnits move = moves[i] as IRotaryPlotUnits;
-                distances[i] = move.DistanceUnit;
-                speeds[i] = move.SpeedUnit;
-                accelerations[i] = move.AccelerationUnit;
-                times[i] = moves[i].TimeUnit;
+                distanceUnits[i] = move.DistanceUnit;
+                speedUnits[i] = move.SpeedUnit;
+                accelerationUnits[i] = move.AccelerationUnit;
+                timeUnits[i] = moves[i].TimeUnit;
             }
-            distanceUnit = UnitConverter.GetExtremeUnit<AngleUnit>(Garvaren.MotorSizer.Properties.Settings.Default.UseWhichUnitForPlots, distances);
-            speedUnit = UnitConverter.GetExtremeUnit<AngularSpeedUnit>(Garvaren.MotorSizer.Properties.Settings.Default.UseWhichUnitForPlots, speeds);
-            accelerationUnit = UnitConverter.GetExtremeUnit<AngularAccelerationUnit>(Garvaren.MotorSizer.Properties.Settings.Default.UseWhichUnitForPlots, accelerations);
+            distanceUnit = UnitConverter.GetExtremeUnit<AngleUnit>(Garvaren.MotorSizer.Properties.Settings.Default.UseWhichUnitForPlots, distanceUnits);
+            speedUnit = UnitConverter.GetExtremeUnit<AngularSpeedUnit>(Garvaren.MotorSizer.Properties.Settings.Default.UseWhichUnitForPlots, speedUnits);
+            accelerationUnit = UnitConverter.GetExtremeUnit<AngularAccelerationUnit>(Garvaren.MotorSizer.Properties.Settings.Default.UseWhichUnitForPlots, accelerationUnits);
             // A negative time unit means no unit was chosen, so one is picked from the moves in
             // the same way as the other units.
             if (timeUnit < 0) {
-                timeUnit = UnitConverter.GetExtremeUnit<TimeUnit>(Garvaren.MotorSizer.Properties.Settings.Default.UseWhichUnitForPlots, times);
+                timeUnit = UnitConverter.GetExtremeUnit<TimeUnit>(Garvaren.MotorSizer.Properties.Settings.Default.UseWhichUnitForPlots, timeUnits);
             }
 
             // Generate all moves
             foreach (MoveData move in moves) {
-                moveData.Add(move.GeneratePlot(pointsPerMove, distanceUnit, speedUnit, accelerationUnit, timeUnit));
+                plots.Add(move.GeneratePlot(pointsPerMove, distanceUnit, speedUnit, accelerationUnit, timeUnit));
             }
 
             // The buffer is sized as pointsPerMove times the move count. This assumes each move's
@@ -475,12 +475,12 @@ namespace Garvaren.MotorSizer {
             double previousTime = 0; // ... same as above
             // Each move's plot starts at zero time and distance, so later moves are offset by the
             // last stitched sample. The offset is only updated while space remains in the buffer.
-            foreach (MotorSizerPlotData move in moveData) {
-                for (int i = 0; i < move.TimeData.Length; i++) {
-                    seqData.DistanceData[globalI] = move.DistanceData[i] + previousDistance;
-                    seqData.SpeedData[globalI] = move.SpeedData[i];
-                    seqData.AccelerationData[globalI] = move.AccelerationData[i];
-                    seqData.TimeData[globalI] = move.TimeData[i] + previousTime;
+            foreach (MotorSizerPlotData plot in plots) {
+                for (int i = 0; i < plot.TimeData.Length; i++) {
+                    seqData.DistanceData[globalI] = plot.DistanceData[i] + previousDistance;
+                    seqData.SpeedData[globalI] = plot.SpeedData[i];
+                    seqData.AccelerationData[globalI] = plot.AccelerationData[i];
+                    seqData.TimeData[globalI] = plot.TimeData[i] + previousTime;
                     globalI++;
                 }
                 // The index is checked so that the last sample of the final move never reads past
@@ -558,7 +558,7 @@ namespace Garvaren.MotorSizer {
                 if (motor.Stage != null && motor.Motor != null) {
                     // When the stage is not the first row of its table, the selected motor must be
                     // that stage's default motor.
-                    if ((object)motor.Stage != (object)motor.Stage.Table.Rows[0]) {
+                    if (motor.Stage != motor.Stage.Table.Rows[0]) {
                         if (motor.Motor == null || motor.Stage.Motor != motor.Motor.Name) {
                             builder.AppendLine("Selected motor is not the default motor for the stage");
                             valid = false;

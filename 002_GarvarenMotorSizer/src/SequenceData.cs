@@ -596,9 +596,9 @@ namespace Garvaren.MotorSizer
                 List<MoveData> retval = new List<MoveData>();
                 // Every child node is cast to MoveData, so Nodes must hold only moves; any other
                 // node type makes this getter throw.
-                foreach (MoveData g in this.Nodes)
+                foreach (MoveData move in this.Nodes)
                 {
-                    retval.Add(g);
+                    retval.Add(move);
                 }
 
                 return retval;
