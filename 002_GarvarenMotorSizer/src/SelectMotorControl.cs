@@ -32,8 +32,8 @@ namespace Garvaren.MotorSizer
 			// With no MotorData assigned, the combo handlers do nothing, and the setter has no old
 			// instance to unhook.
 			motorData = null;
-			((System.Windows.Forms.Binding)this.stageLinkLabel.DataBindings[0]).Format += new System.Windows.Forms.ConvertEventHandler(this.linkLabelBinding_Format);
-			((System.Windows.Forms.Binding)this.motorLinkLabel.DataBindings[0]).Format += new System.Windows.Forms.ConvertEventHandler(this.linkLabelBinding_Format);
+			this.stageLinkLabel.DataBindings[0].Format += new System.Windows.Forms.ConvertEventHandler(this.linkLabelBinding_Format);
+			this.motorLinkLabel.DataBindings[0].Format += new System.Windows.Forms.ConvertEventHandler(this.linkLabelBinding_Format);
 
 		}
 

@@ -151,13 +151,13 @@ namespace Garvaren.MotorSizer
 
             XmlAttribute valueAttribute = doc.CreateAttribute("value");
             node.Attributes.Append(valueAttribute);
-            XmlAttribute unitTypeAttribute = doc.CreateAttribute("unit");
-            node.Attributes.Append(unitTypeAttribute);
+            XmlAttribute unitAttribute = doc.CreateAttribute("unit");
+            node.Attributes.Append(unitAttribute);
 
             // The "R" format round-trips the double exactly. The value is written in the current
             // unit, not the base unit.
             valueAttribute.InnerText = string.Format("{0:R}", Value);
-            unitTypeAttribute.Value = Unit.ToString();
+            unitAttribute.Value = Unit.ToString();
         }
         void IUnitableEmptiableWithEvents.FromXml(XmlElement node)
         {

@@ -57,8 +57,7 @@ namespace Garvaren.MotorSizer.Sequences_BallScrew
 				// stored here.
 				if (this.initialized)
 				{
-					bool state = !value;
-					this.motorComboBox.Enabled = state;
+					this.motorComboBox.Enabled = !value;
 
 					this.carriageMassEntry.ReadOnly = value;
 					this.screwDiameterEntry.ReadOnly = value;
